@@ -1,0 +1,24 @@
+using System.Threading;
+
+namespace JaldeMex.DtmGuiLibrary
+{
+    class SetOnlineThread
+    {
+        private bool online;
+        private DtmFormControl main;
+        public SetOnlineThread(DtmFormControl m, bool o)
+        {
+            main = m;
+            online = o;
+            // Each call starts a new thread that is not kept, so SetOnlineBackground always runs
+            // off the caller's thread.
+            Thread t = new Thread(new ThreadStart(WorkerThread));
+            t.Start();
+        }
+
+        private void WorkerThread()
+        {
+            main.SetOnlineBackground(online);
+        }
+    }
+}

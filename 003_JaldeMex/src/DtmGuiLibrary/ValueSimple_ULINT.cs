@@ -1,0 +1,145 @@
+using System;
+using DtmUserDatatypes = JaldeMex.DtmGuiLibrary.Datatypes;
+
+namespace JaldeMex.DtmGuiLibrary
+{
+    /// <summary>
+    /// Value handling for ULINT, held as a boxed UInt64.
+    /// </summary>
+    public class ValueSimple_ULINT : ParameterDataValue, INumberValue64
+    {
+        public ValueSimple_ULINT(ParameterData parent) : base(parent) { }
+
+        #region overload virtual methods
+
+        /// <summary>
+        /// Checks, if the type of rawValue matches to the datatype
+        /// </summary>
+        protected override bool DatatypeMatch(object rawValue)
+        {
+            // Only a boxed UInt64 matches, so a boxed long or uint with the same number does not.
+            return (rawValue is UInt64);
+        }
+
+        /// <summary>
+        /// If the data are different, it returns true. 
+        /// Additionally cast is done to handle the right datatype.
+        /// </summary>
+        protected override bool IsDifferentTyped(object v1, object v2)
+        {
+            // Both arguments must be boxed UInt64, because any other boxed type throws
+            // InvalidCastException.
+            return ((UInt64)v1 != (UInt64)v2);
+        }
+
+        /// <summary>
+        /// Returns true, if v1 is smaller v2.
+        /// Additionally cast is done to handle the right datatype.
+        /// </summary>
+        protected override bool IsLess(object v1, object v2)
+        {
+            return ((UInt64)v1 < (UInt64)v2);
+        }
+
+        /// <summary>
+        /// Returns true, if v1 is greater than v2.
+        /// Additionally cast is done to handle the right datatype.
+        /// </summary>
+        protected override bool IsGreater(object v1, object v2)
+        {
+            return ((UInt64)v1 > (UInt64)v2);
+        }
+
+        /// <summary>
+        /// Convertes the value object of the specific datatype to a decimal value.
+        /// Additionally cast is done to handle the right datatype.
+        /// </summary>
+        protected override decimal GetValueDecimal(object value)
+        {
+            // Every UInt64 fits exactly in a decimal, so this conversion loses nothing.
+            return System.Convert.ToDecimal((UInt64)value);
+        }
+
+        /// <summary>
+        /// Overwrites the setter of the control string of the ULINT datatype.
+        /// </summary>
+        public override ErrorItem SetControlString(string textValue, out bool isChangedForApply, out ValueState valueStateTemp, bool checkOnly)
+        {
+            return SetControlStringNumberLong(textValue, out isChangedForApply, out valueStateTemp, checkOnly);
+        }
+
+        protected override ErrorItem ConvertNumberToValue(double calcValue, out object rawValue)
+        {
+            throw new Exception("The method or operation is not implemented");
+        }
+
+        protected override ErrorItem ConvertWordToValue(long calcValue, out object rawValue)
+        {
+            throw new Exception("The method or operation is not implemented");
+        }
+
+        protected override ErrorItem ConvertNumberLongToValue(decimal calcValue, out object rawValue)
+        {
+            ErrorItem ei = null;
+            rawValue = null;
+            // The range is checked first because Convert.ToUInt64 would throw OverflowException
+            // outside it. UInt64.MaxValue converts exactly to decimal.
+            if (calcValue > UInt64.MaxValue)
+            {
+                ei = new ErrorItem(string.Format(Localized.TheValueIsGreaterThanMaxDatatypeValue3P, 
+                    calcValue, "ULINT", UInt64.MaxValue));
+            }
+            else if (calcValue < UInt64.MinValue)
+            {
+                ei = new ErrorItem(string.Format(Localized.TheValueIsSmallerThanMinDatatypeValue3P,
+                    calcValue, "ULINT", UInt64.MinValue));
+            }
+            else
+            {
+                // check precission
+                UInt64 result = System.Convert.ToUInt64(calcValue);
+                // Convert.ToUInt64 rounds to the nearest integer. The input is accepted only if it
+                // equals that integer after rounding to 5 decimals: 7.0000004 gives 7, while 7.5
+                // is rejected as a loss of precision.
+                decimal temp = System.Math.Round(calcValue, 5);
+                if (temp == (decimal)result)
+                {
+                    rawValue = result;
+                }
+                else
+                {
+                    ei = new ErrorItem(string.Format(Localized.TheValueCausesALossofPrecisionForDatatype2P,
+                        calcValue, "ULINT"));
+                }
+            }
+            return ei;
+        }
+
+        protected override ErrorItem ConvertWordLongToValue(decimal calcValue, out object rawValue)
+        {
+            throw new Exception("The method or operation is not implemented");
+        }
+
+        #endregion
+
+        #region interface IBoolValue
+
+        public override bool GetValueBool()
+        {
+            // Any non-zero value reads as true.
+            return (GetValueNumber() == 0).Equals(false);
+        }
+
+        public override ErrorItem SetValueBool(bool boolValue)
+        {
+            // This uses the double form of the bool value, whereas LINT uses the decimal form.
+            return SetValueNumber(ParameterDataValue.MakeDoubleValue(boolValue));
+        }
+
+        public override ErrorItem CheckUserInputBool(bool boolValue, out bool isChangedForApply, out ValueState valueStateTemp)
+        {
+            return CheckUserInputNumber(ParameterDataValue.MakeDoubleValue(boolValue), out isChangedForApply, out valueStateTemp);
+        }        
+        #endregion
+    }
+}
