@@ -36,7 +36,7 @@ namespace JaldeMex.DtmGuiLibrary
                 {
                     exists  = true;
                 }
-                else if( error != null && error.ErrorLevel != ErrorItem.Level.INFORMATION )
+                else if( error != null && error.ErrorLevel != ErrorItem.Level.Info )
                 {
                     exists = true;
                 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Resources;
-using JaldeMex.Gardera.M468.DdxmlInterface;
 using JaldeMex.DDXML_V39;
 
 
@@ -584,7 +583,7 @@ namespace JaldeMex.DtmGuiLibrary
     /// <summary>
     /// Not implemented. Calling it always throws.
     /// </summary>
-    public void ErrorOutput(JaldeMex.Gardera.M468.DdxmlInterface.ErrorItem errorItem)
+    public void ErrorOutput(ErrorItem errorItem)
     {
       throw new Exception("The method or operation is not implemented");
     }

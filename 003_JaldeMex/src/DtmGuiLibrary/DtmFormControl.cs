@@ -6,7 +6,6 @@ using System.Globalization;
 using System.Threading;
 using System.Drawing;
 using System.Reflection;
-using DtmGuiLibraryInterface;
 using System.ComponentModel;
 
 namespace JaldeMex.DtmGuiLibrary

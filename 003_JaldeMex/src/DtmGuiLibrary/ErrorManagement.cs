@@ -1,4 +1,3 @@
-using JaldeMex.Gardera.M468.DdxmlInterface;
 using System.Windows.Forms;
 
 namespace JaldeMex.DtmGuiLibrary

@@ -1,5 +1,4 @@
 using System;
-using JaldeMex.DtmGuiLibraryInterface;
 using System.Xml;
 using System.Collections.Generic;
 using System.Text;

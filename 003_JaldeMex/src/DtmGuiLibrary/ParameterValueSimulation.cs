@@ -1,12 +1,11 @@
 using System;
-using JaldeMex.Gardera.ZallanexPrivateInterface.IpmError;
 
 namespace JaldeMex.DtmGuiLibrary
 {
     /// <summary>
     /// Implementation of IParameterValue for Unit Tests.
     /// </summary>
-    class ParameterValueSimulation : DtmGuiLibraryInterface.IParameterValue
+    class ParameterValueSimulation : IParameterValue
     {
         /// <summary>
         /// Collaborators are held as given and not checked for null; the first call that uses a

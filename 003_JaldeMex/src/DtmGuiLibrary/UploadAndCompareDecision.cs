@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using JaldeMex.DtmGuiLibrary;
-using DtmUserDatatypes = JaldeMex.DtmGuiLibrary.Datatypes;
 
 namespace JaldeMex.DtmGuiLibrary
 {

@@ -51,12 +51,12 @@ namespace JaldeMex.DtmGuiLibrary
             return stringValue;
         }
 
-        public override Gardera.ZallanexInterfaceHelper.ErrorItem SetControlString(string textValue, out bool isChangedForApply, out ValueState valueStateTemp, bool checkOnly)
+        public override ErrorItem SetControlString(string textValue, out bool isChangedForApply, out ValueState valueStateTemp, bool checkOnly)
         {
             return SetControlStringString(textValue, out isChangedForApply, out valueStateTemp, checkOnly);
         }
 
-        public override Gardera.ZallanexInterfaceHelper.ErrorItem CheckUserInput(string textValue, out bool isChangedForApply, out ValueState valueStateTemp)
+        public override ErrorItem CheckUserInput(string textValue, out bool isChangedForApply, out ValueState valueStateTemp)
         {
             return SetControlString(textValue, out isChangedForApply, out valueStateTemp, true);
         }

@@ -1,5 +1,4 @@
 using System;
-using DtmUserDatatypes = JaldeMex.DtmGuiLibrary.Datatypes;
 
 namespace JaldeMex.DtmGuiLibrary
 {

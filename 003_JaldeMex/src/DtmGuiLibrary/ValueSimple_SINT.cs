@@ -1,5 +1,4 @@
 using System;
-using JaldeMex.Gardera.ZallanexPrivateInterface.IpmError;
 
 namespace JaldeMex.DtmGuiLibrary
 {

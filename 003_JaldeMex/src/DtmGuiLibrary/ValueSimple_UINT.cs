@@ -1,5 +1,4 @@
 using System;
-using JaldeMex.DtmGuiLibraryInterface;
 
 namespace JaldeMex.DtmGuiLibrary
 {
