@@ -558,9 +558,9 @@ namespace DDXML_V39 {
         {
             ErrorItem datatypeFromVar = null;
 
-            // Runs only when pex.varType is null, so the first call fixes xmlDatatype.
+            // Runs only when pex.xmlDatatype is null, so the first call fixes xmlDatatype.
             // GetSimpleDataTypeVarType resets varType before resolving.
-            if (pex.varType == null)
+            if (pex.xmlDatatype == null)
             {
                 varDeclaration vardec;
                 VarDeclarationTree memberRefVars;
@@ -840,6 +840,67 @@ namespace DDXML_V39 {
         {
             this.name = name; // arbitrary name to display in GUIs, etc.
             this.fullName = fullName; // full path to file
+        }
+    }
+
+    /// <summary>
+    /// Kind of a ddxml file and of its node in the ddxml tree.
+    /// </summary>
+    public enum DdxmlFileTypes
+    {
+        /// <summary>
+        /// First file read. Its node is not added to a parent.
+        /// </summary>
+        Root,
+
+        /// <summary>
+        /// Communication module of an assembly.
+        /// </summary>
+        Communication,
+
+        /// <summary>
+        /// IO-Base extension module of an assembly.
+        /// </summary>
+        Extension,
+
+        /// <summary>
+        /// IO-Base module of an assembly.
+        /// </summary>
+        IoBase
+    }
+
+    /// <summary>
+    /// Parameter with the ddxml informations needed to resolve its datatype.
+    /// </summary>
+    public class parameterEx
+    {
+        /// <summary>
+        /// Parameter as read from the ddxml file.
+        /// </summary>
+        public parameter param;
+
+        /// <summary>
+        /// Profile body holding the parameter. Its ApplicationProcess declares the datatype.
+        /// </summary>
+        public ProfileBody body;
+
+        /// <summary>
+        /// Variable list the parameter is declared in: configVars, inputVars or outputVars.
+        /// </summary>
+        public string varType;
+
+        /// <summary>
+        /// Datatype as TypeInformation XML.
+        /// </summary>
+        public string xmlDatatype;
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="param">Parameter as read from the ddxml file.</param>
+        public parameterEx(parameter param)
+        {
+            this.param = param;
         }
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Resources;
-using JaldeMex.DDXML_V39;
+using DDXML_V39;
 
 
 namespace JaldeMex.DtmGuiLibrary
@@ -222,7 +222,7 @@ namespace JaldeMex.DtmGuiLibrary
 
     public ErrorItem GetDescription(int parameterHandle, out string description)
     {
-      description = this.ParameterDescription((parameter)this.xo.allparam[parameterHandle - 1], this.language);
+      description = this.ParameterDescription((parameter)this.xo.allparam[parameterHandle - 1].param, this.language);
       return null;
     }
 
@@ -279,7 +279,7 @@ namespace JaldeMex.DtmGuiLibrary
 
     public ErrorItem GetLabel(int parameterHandle, out string label)
     {
-      label = this.ParameterLabel((parameter)this.xo.allparam[parameterHandle - 1], this.language);
+      label = this.ParameterLabel((parameter)this.xo.allparam[parameterHandle - 1].param, this.language);
       return null;
     }
 
@@ -468,7 +468,7 @@ namespace JaldeMex.DtmGuiLibrary
 
     public ErrorItem GetPropertyList(int parameterHandle, out string[] propertyList)
     {
-      parameter param = (parameter)this.xo.allparam[parameterHandle - 1];
+      parameter param = (parameter)this.xo.allparam[parameterHandle - 1].param;
       ErrorItem ei = null;
       string[] properties = null;
 
@@ -663,7 +663,10 @@ namespace JaldeMex.DtmGuiLibrary
       ErrorItem ei = null;
       parameterEx param = this.xo.allparam[parameterHandle - 1];
       ApplicationProcess appli = param.body.ApplicationProcess[0];
-      ei = this.MakeDatatypeDescriptor(appli, datatypeID, out datatypeDescriptor);
+      if (!this.datatypeDictionary.TryGetValue(datatypeID, out datatypeDescriptor))
+      {
+        ei = this.MakeDatatypeDescriptor(appli, datatypeID, out datatypeDescriptor);
+      }
       return ei;
     }
 
@@ -765,21 +768,21 @@ namespace JaldeMex.DtmGuiLibrary
         }
       }
       d = this.datatypeDictionaryXml[datatypeID];
-      if (d is JaldeMex.DDXML_V39.array)
+      if (d is DDXML_V39.array)
       {
-        array a = (JaldeMex.DDXML_V39.array)d;
+        array a = (DDXML_V39.array)d;
         // Only the first subrange is used, so multi-dimensional arrays are reduced to one
         // dimension.
         datatypeDescriptor = new DatatypeDescriptorArray(a.uniqueID, a.ItemElementName.ToString(), a.subrange[0].lowerLimit, a.subrange[0].upperLimit);
       }
-      else if (d is JaldeMex.DDXML_V39.derived)
+      else if (d is DDXML_V39.derived)
       {
-        JaldeMex.DDXML_V39.derived de = (JaldeMex.DDXML_V39.derived)d;
+        DDXML_V39.derived de = (DDXML_V39.derived)d;
         datatypeDescriptor = new DatatypeDescriptorDerived(de.uniqueID);
       }
-      else if (d is JaldeMex.DDXML_V39.@enum)
+      else if (d is DDXML_V39.@enum)
       {
-        JaldeMex.DDXML_V39.@enum e = (JaldeMex.DDXML_V39.@enum)d;
+        DDXML_V39.@enum e = (DDXML_V39.@enum)d;
         int l = e.enumValue.Length;
         object[] vals = new object[l];
         string[] labels = new string[l];
@@ -882,9 +885,9 @@ namespace JaldeMex.DtmGuiLibrary
         datatypeDescriptor = new DatatypeDescriptorEnum(baseType, vals, labels, descriptions, baseType, e.size);
 
       }
-      else if (d is JaldeMex.DDXML_V39.@struct)
+      else if (d is DDXML_V39.@struct)
       {
-        JaldeMex.DDXML_V39.@struct s = (JaldeMex.DDXML_V39.@struct)d;
+        DDXML_V39.@struct s = (DDXML_V39.@struct)d;
         List<DatatypeDescriptor> vdl = new List<DatatypeDescriptor>();
         List<string> nl = new List<string>();
         foreach (varDeclaration vd in s.varDeclaration)
@@ -964,9 +967,9 @@ namespace JaldeMex.DtmGuiLibrary
       // The XML map must already hold dts.datatypeID, otherwise the lookup throws. The label falls
       // back to the element name, and an unknown element name leaves it null.
       object ds = this.datatypeDictionaryXml[dts.datatypeID];
-      if (ds is JaldeMex.DDXML_V39.@struct)
+      if (ds is DDXML_V39.@struct)
       {
-        JaldeMex.DDXML_V39.@struct s = (JaldeMex.DDXML_V39.@struct)ds;
+        DDXML_V39.@struct s = (DDXML_V39.@struct)ds;
         varDeclaration[] va = s.varDeclaration;
         foreach (varDeclaration vd in va)
         {
