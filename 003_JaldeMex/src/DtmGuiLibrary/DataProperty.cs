@@ -29,14 +29,14 @@ namespace JaldeMex.DtmGuiLibrary
         {
             get
             {
-                // An element exists when it holds a value or an error above information level; an
-                // information-only error alone does not count.
+                // An element exists when it holds a value or an error; an absent property, reported
+                // at information or warning level, does not count.
                 bool exists = false;
                 if( propertyValueObject != null )
                 {
                     exists  = true;
                 }
-                else if( error != null && error.ErrorLevel != ErrorItem.Level.Info )
+                else if( error != null && error.ErrorLevel == ErrorItem.Level.Error )
                 {
                     exists = true;
                 }

@@ -430,6 +430,28 @@ namespace JaldeMex.DtmGuiLibrary
                         }
                         break;
 
+                    case "BITSTRING":
+                        {
+                            // The reverse of GetSubParameterValue: the highest bit of the value
+                            // goes to the first image bit.
+                            byte byteValue = (byte)rawValue;
+                            for (int i = 0; i < this.subDtd.BitSize; i++)
+                            {
+                                int position = bitoffset + i;
+                                int byIx = position / 8;
+                                int bitIx = position - (byIx * 8);
+                                if (((byteValue >> (this.subDtd.BitSize - 1 - i)) & 1) != 0)
+                                {
+                                    parent.ValueImage[byIx] |= (byte)(1 << bitIx);
+                                }
+                                else
+                                {
+                                    parent.ValueImage[byIx] &= (byte)~(1 << bitIx);
+                                }
+                            }
+                        }
+                        break;
+
                     default:
                         errorItem = new ErrorItem("TODO: Datatype is not implemented: " + simple);
                         break;

@@ -692,7 +692,7 @@ namespace JaldeMex.DtmGuiLibrary
                     }
                     else
                     {
-                        errorItemTemp = new ErrorItem(String.Format(Localized.TheValueCausesALossofPrecisionForDatatype2P, textValue, "LREAL"));
+                        errorItemTemp = new ErrorItem(String.Format(Localized.TheValueCausesALossofPrecisionForDatatype2P, textValue, dataType));
                     }
                 }
                 else

@@ -170,7 +170,7 @@ namespace JaldeMex.DtmGuiLibrary
                     if (number < 256)
                     {
                         byte byValue = (byte)number;
-                        isChangedForApply = IsDifferent(byValue, parameterValue);
+                        isChangedForApply = IsDifferent(byValue, parameterValueBuffer);
                         valueStateTemp = ValueState.Valid;
 
                         if (!checkOnly)
@@ -227,7 +227,7 @@ namespace JaldeMex.DtmGuiLibrary
                     // bitSize 4, 16 leaves 1 and is rejected, while 15 fits.
                     if (number == 0)
                     {
-                        isChangedForApply = IsDifferent(bitValueResult, parameterValue);
+                        isChangedForApply = IsDifferent(bitValueResult, parameterValueBuffer);
                         valueStateTemp = ValueState.Valid;
 
                         if (!checkOnly)

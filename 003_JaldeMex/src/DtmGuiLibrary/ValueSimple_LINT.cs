@@ -126,7 +126,9 @@ namespace JaldeMex.DtmGuiLibrary
         public override bool GetValueBool()
         {
             // Any non-zero value reads as true.
-            return (GetValueNumber() == 0).Equals(false);
+            decimal value;
+            GetValueNumber(out value);
+            return value != 0;
         }
 
         public override ErrorItem SetValueBool(bool boolValue)

@@ -126,18 +126,19 @@ namespace JaldeMex.DtmGuiLibrary
         public override bool GetValueBool()
         {
             // Any non-zero value reads as true.
-            return (GetValueNumber() == 0).Equals(false);
+            decimal value;
+            GetValueNumber(out value);
+            return value != 0;
         }
 
         public override ErrorItem SetValueBool(bool boolValue)
         {
-            // This uses the double form of the bool value, whereas LINT uses the decimal form.
-            return SetValueNumber(ParameterDataValue.MakeDoubleValue(boolValue));
+            return SetValueNumber((decimal)ParameterDataValue.MakeDecimalValue(boolValue));
         }
 
         public override ErrorItem CheckUserInputBool(bool boolValue, out bool isChangedForApply, out ValueState valueStateTemp)
         {
-            return CheckUserInputNumber(ParameterDataValue.MakeDoubleValue(boolValue), out isChangedForApply, out valueStateTemp);
+            return CheckUserInputNumber((decimal)ParameterDataValue.MakeDecimalValue(boolValue), out isChangedForApply, out valueStateTemp);
         }        
         #endregion
     }
