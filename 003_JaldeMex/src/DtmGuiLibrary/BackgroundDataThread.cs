@@ -69,6 +69,9 @@ namespace JaldeMex.DtmGuiLibrary
             // The list is set before the function flag, since the worker reads parameters as soon
             // as it sees a non-None function.
             this.parameters = ph;
+            // A stop request left from before (e.g. an error response while idle) does not stop
+            // the new function.
+            stopFunction = false;
             fun = WorkerFunction.UploadAndCompare;
         }
 
@@ -79,6 +82,7 @@ namespace JaldeMex.DtmGuiLibrary
         public void StartDownload(List<ParameterData> ph)
         {
             this.parameters = ph;
+            stopFunction = false;
             fun = WorkerFunction.Download;
         }
 
@@ -290,6 +294,7 @@ namespace JaldeMex.DtmGuiLibrary
             {
                 stopThread = false;
                 t = new Thread(new ThreadStart(WorkerThread));
+                t.IsBackground = true;
                 t.Start();
             }
         }
