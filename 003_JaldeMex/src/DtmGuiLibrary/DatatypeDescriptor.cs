@@ -32,17 +32,29 @@ namespace JaldeMex.DtmGuiLibrary
     }
 
     /// <summary>
-    /// Appends one XML element that describes the datatype; name is the member name, or null.
+    /// Appends the XML that describes the datatype: for a member its element, named name; with
+    /// name null the element of the parameter inside a TypeInformation root.
     /// </summary>
-    public abstract void XmlDatatypeDescription(StringBuilder sb, string name);
+    public void XmlDatatypeDescription(StringBuilder sb, string name)
+    {
+      if (name == null)
+      {
+        sb.Append("<TypeInformation>");
+        AppendDescription(sb, "parameter");
+        sb.Append("</TypeInformation>");
+      }
+      else
+      {
+        AppendDescription(sb, name);
+      }
+    }
+
+    protected internal abstract void AppendDescription(StringBuilder sb, string name);
 
     protected void AppendStart(StringBuilder sb, string element, string name, bool close)
     {
       sb.Append('<').Append(element);
-      if (name != null)
-      {
-        sb.Append(" name=\"").Append(System.Security.SecurityElement.Escape(name)).Append('"');
-      }
+      sb.Append(" name=\"").Append(System.Security.SecurityElement.Escape(name)).Append('"');
       sb.Append(" iecType=\"").Append(System.Security.SecurityElement.Escape(SimpleTypeName)).Append('"');
       if (datatypeID != SimpleTypeName)
       {
@@ -115,7 +127,7 @@ namespace JaldeMex.DtmGuiLibrary
       get { return bitSize; }
     }
 
-    public override void XmlDatatypeDescription(StringBuilder sb, string name)
+    protected internal override void AppendDescription(StringBuilder sb, string name)
     {
       AppendStart(sb, "Simple", name, true);
     }
@@ -149,7 +161,7 @@ namespace JaldeMex.DtmGuiLibrary
       get { return bitSize; }
     }
 
-    public override void XmlDatatypeDescription(StringBuilder sb, string name)
+    protected internal override void AppendDescription(StringBuilder sb, string name)
     {
       AppendStart(sb, "Enum", name, false);
       for (int i = 0; i < values.Length; i++)
@@ -192,12 +204,12 @@ namespace JaldeMex.DtmGuiLibrary
       }
     }
 
-    public override void XmlDatatypeDescription(StringBuilder sb, string name)
+    protected internal override void AppendDescription(StringBuilder sb, string name)
     {
       AppendStart(sb, "Struct", name, false);
       for (int i = 0; i < varDeclaration.Length; i++)
       {
-        varDeclaration[i].XmlDatatypeDescription(sb, varName[i]);
+        varDeclaration[i].AppendDescription(sb, varName[i]);
       }
       sb.Append("</Struct>");
     }
@@ -227,10 +239,10 @@ namespace JaldeMex.DtmGuiLibrary
       get { return (int)(upperLimit - lowerLimit + 1) * SimpleBitSize(elementType, null); }
     }
 
-    public override void XmlDatatypeDescription(StringBuilder sb, string name)
+    protected internal override void AppendDescription(StringBuilder sb, string name)
     {
       AppendStart(sb, "Array", name, false);
-      new DatatypeDescriptorSimple(elementType, null).XmlDatatypeDescription(sb, null);
+      new DatatypeDescriptorSimple(elementType, null).AppendDescription(sb, "element");
       sb.Append("</Array>");
     }
   }
@@ -252,7 +264,7 @@ namespace JaldeMex.DtmGuiLibrary
       get { return 0; }
     }
 
-    public override void XmlDatatypeDescription(StringBuilder sb, string name)
+    protected internal override void AppendDescription(StringBuilder sb, string name)
     {
       AppendStart(sb, "Derived", name, true);
     }

@@ -557,7 +557,7 @@ namespace JaldeMex.DtmGuiLibrary
             // handler.
             xmlDoc.LoadXml(xmlDatatypeDescription.ToString());
             MemoryStream memStream = new MemoryStream(2000);
-            XmlTextWriter xmlTextWriter = new XmlTextWriter(memStream, System.Text.Encoding.ASCII);
+            XmlTextWriter xmlTextWriter = new XmlTextWriter(new StreamWriter(memStream, System.Text.Encoding.ASCII) { NewLine = "\r\n" });
             // Each nesting level is indented by four spaces.
             xmlTextWriter.Formatting = Formatting.Indented;
             xmlTextWriter.Indentation = 4;
@@ -606,7 +606,7 @@ namespace JaldeMex.DtmGuiLibrary
                     }
                 }
                 dstBytes[dstEnd] = 0;
-                txtDatatypeXml.Text = encoding.GetString(bytes);
+                txtDatatypeXml.Text = encoding.GetString(dstBytes, 0, dstEnd);
             }
             else
             {

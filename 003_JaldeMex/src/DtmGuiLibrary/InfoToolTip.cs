@@ -71,6 +71,9 @@ namespace JaldeMex.DtmGuiLibrary
                     case ToolTipState.OutOfRangeValueGreaterMax:
                         text = Localized.TheValueIsGreaterThanTheHighLimit;
                         break;
+                    case ToolTipState.WithErrorItem:
+                        text = errorText;
+                        break;
                     default:
                         text = Localized.GeneralValueError;
                         break;
