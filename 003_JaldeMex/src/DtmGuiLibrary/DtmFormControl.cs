@@ -848,9 +848,9 @@ namespace JaldeMex.DtmGuiLibrary
       if (cultureInfo != null && cultureInfo.LCID != GlobalData.ContainerCulture.LCID)
       {
         GlobalData.SetContainerCulture(cultureInfo);
-        if (designInformation != null)
+        if (DesignInformation != null)
         {
-          (designInformation as ICulture).SetLanguage(cultureInfo.LCID);
+          (DesignInformation as ICulture).SetLanguage(cultureInfo.LCID);
         }
         UpdateDisplayControlsIterate(this);
       } // Ueberhaupt was zu tun
