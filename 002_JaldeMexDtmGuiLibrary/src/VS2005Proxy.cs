@@ -490,7 +490,7 @@ namespace JaldeMex.DtmGuiLibrary
 
                         if (ret == 0)
                         {
-                            Process currentProcess = System.Diagnostics.Process.GetCurrentProcess();
+                            System.Diagnostics.Process currentProcess = System.Diagnostics.Process.GetCurrentProcess();
                             string suffix = ":" + currentProcess.Id.ToString();
                             // The moniker display name carries the process id of the IDE that
                             // registered it, so matching on our own process id finds the IDE

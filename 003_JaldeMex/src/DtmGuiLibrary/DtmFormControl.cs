@@ -103,6 +103,7 @@ namespace JaldeMex.DtmGuiLibrary
       GlobalData.IsRuntime = (iruntime != null);
       GlobalData.TempDtmFormControl = this;
       runtimeInterface = iruntime;
+      errorManager = new ErrorManagement(this);
       if (runtimeInterface == null)
       {
         // Designtime
@@ -110,7 +111,6 @@ namespace JaldeMex.DtmGuiLibrary
       }
       dataManager = new DataManagement(this);
       iconManager = new IconManagement(this);
-      errorManager = new ErrorManagement(this);
       GlobalData.SetContainerCulture(new CultureInfo(Thread.CurrentThread.CurrentUICulture.Name));
       // VS_Designer
       InitializeComponent();
@@ -221,7 +221,7 @@ namespace JaldeMex.DtmGuiLibrary
     private void LoadDesigntimeInterface()
     {
       string designtimeDllPath = null;
-      NetIdeProxy netIdeProxy = new NetIdeProxy();
+      IProxyInterface netIdeProxy = new VS2005Proxy();
       designtimeDllPath = netIdeProxy.GetDesigntimeDllPath();
       if (designtimeDllPath != null)
       {

@@ -23,6 +23,11 @@ namespace JaldeMex.DtmGuiLibrary
         /// </summary>
         protected bool performCheck = false;
 
+        /// <summary>
+        /// Number of bits in one byte of a raw value.
+        /// </summary>
+        public const int BITS_Per_BYTE = 8;
+
         
 
         protected abstract ErrorItem ConvertNumberToValue(double calcValue, out object rawValue);

@@ -142,7 +142,7 @@ namespace JaldeMex.DtmGuiLibrary
                 this.valueState = valueStateTemp;
 
                 // If it is a sub-parameter value -> push bool value up into higher parameter-level
-                if ( this.parentParameterData.Kind != EParameterKind.Parameter )
+                if ( this.parentParameterData.Kind != ParameterDataKind.Normal )
                     this.parentParameterData.PutSubParameterValue(this.parameterValue);
             }
 

@@ -6,7 +6,6 @@ namespace JaldeMex.Gardera.ZallanexInterfaceHelper
 
     using JaldeMex.Gardera.FrameDtm;
     using JaldeMex.Gardera.ZallanexPrivateInterface;
-    using JaldeMex.Gardera.ZallanexPrivateInterface.DtmCallback;
     using JaldeMex.DtmGuiLibrary;
 
     /// <summary>

@@ -8,8 +8,6 @@ namespace JaldeMex.Gardera.ZallanexInterfaceHelper
 
     using JaldeMex.Gardera.FrameDtm;
     using JaldeMex.Gardera.ZallanexPrivateInterface;
-    using JaldeMex.Gardera.ZallanexPrivateInterface.DtmCallback;
-    using JaldeMex.Gardera.ZallanexPrivateInterface.SepiStatus;
     using JaldeMex.DtmGuiLibrary;
 
     /// <summary>
