@@ -697,7 +697,7 @@ namespace JaldeMex.DtmGuiLibrary
                     }
                     else
                     {
-                        errorItemTemp = new ErrorItem(String.Format(Localized.TheValueCausesALossofPrecisionForDatatype2P, textValue, "LREAL"));
+                        errorItemTemp = new ErrorItem(String.Format(Localized.TheValueCausesALossofPrecisionForDatatype2P, textValue, dataType));
                     }
                 }
                 else
