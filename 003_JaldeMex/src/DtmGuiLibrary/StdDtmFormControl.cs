@@ -109,7 +109,7 @@ namespace JaldeMex.DtmGuiLibrary
 			this.statusState.Add(this.statusLabelDataSource);
 
 			this.statusLabelDataChanged = new sepiToolStripStatusLabel("InstanceDataSet", this.toolStripStatusLabelInstanceDataSet);
-			// The data-changed label starts empty and is filled elsewhere.
+			// The data-changed label starts empty and is filled by DataSetChanged.
 			this.statusLabelDataChanged.SetImageAndText(null, null);
 			this.statusList.Add(this.statusLabelDataChanged);
 			this.statusState.Add(this.statusLabelDataChanged);
@@ -342,6 +342,19 @@ namespace JaldeMex.DtmGuiLibrary
 
 		public override void DataSetChanged(bool modified, bool valid)
 		{
+			// The "InstanceDataSet" label shows an invalid data set before a changed one.
+			if (!valid)
+			{
+				this.statusLabelDataChanged.SetImageAndText(this.imageInvalidValue, null);
+			}
+			else if (modified)
+			{
+				this.statusLabelDataChanged.SetImageAndText(this.imageValueChangedByUser, null);
+			}
+			else
+			{
+				this.statusLabelDataChanged.SetImageAndText(null, null);
+			}
 		}
 
 		// Show and Hide of the border of panel3
