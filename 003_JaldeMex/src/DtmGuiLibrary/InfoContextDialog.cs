@@ -549,6 +549,7 @@ namespace JaldeMex.DtmGuiLibrary
             // dialog information fields.                      |
             //-------------------------------------------------+
             //
+            this.txtDatatypeSimple.Text = this.parameterData.Dtd.SimpleTypeName;
             StringBuilder xmlDatatypeDescription = new StringBuilder();
             this.parameterData.Dtd.XmlDatatypeDescription(xmlDatatypeDescription, null);
             XmlDocument xmlDoc = new XmlDocument();

@@ -60,8 +60,9 @@ namespace JaldeMex.DtmGuiLibrary
                 }
                 switch (stateToolTipOverride)
                 {
-                    // The Ok state gives an empty text. None and any state not listed fall to the
-                    // general error text.
+                    // None (no hint, as after a passing check) and Ok give an empty text. Any state
+                    // not listed falls to the general error text.
+                    case ToolTipState.None:
                     case ToolTipState.Ok:
                         text = String.Empty;
                         break;
@@ -96,7 +97,7 @@ namespace JaldeMex.DtmGuiLibrary
         /// </summary>
         public InfoToolTip()
         {
-            // Starts as None, so until a state is set the text is the general error text.
+            // Starts as None, so until a state is set the text is empty.
             this.stateToolTip = ToolTipState.None;
         }
     }

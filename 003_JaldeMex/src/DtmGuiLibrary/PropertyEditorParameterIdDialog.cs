@@ -524,7 +524,7 @@ namespace JaldeMex.DtmGuiLibrary
 				{
 					if (keyValuePair.Value.ParameterId.IndexOf (searchItem, StringComparison.OrdinalIgnoreCase) > -1
 						||  keyValuePair.Value.Label.IndexOf (searchItem, StringComparison.OrdinalIgnoreCase) > -1
-						||  keyValuePair.Value.Description.IndexOf (searchItem, StringComparison.OrdinalIgnoreCase) > -1)
+						||  (keyValuePair.Value.Description ?? string.Empty).IndexOf (searchItem, StringComparison.OrdinalIgnoreCase) > -1)
 					{
 						numberOfFoundItems++;
 					}

@@ -321,10 +321,11 @@ namespace JaldeMex.DtmGuiLibrary
 				this.OK.SetEnabled(this.buttonStateOK);
 				this.Apply.SetEnabled(this.buttonStateApply);
 			}
-			else
+			else if (this.OK.xButton.Enabled.value)
 			{
 				// The current OK and Apply states are stored before they are disabled, so a later
-				// enable restores them instead of forcing them on.
+				// enable restores them instead of forcing them on. OK is enabled only while the
+				// control is, so disabling it again keeps the states stored the first time.
 				this.buttonStateOK = this.OK.xButton.Enabled.value;
 				this.OK.SetEnabled(false);
 				this.buttonStateApply = this.Apply.xButton.Enabled.value;
@@ -335,6 +336,7 @@ namespace JaldeMex.DtmGuiLibrary
 		public override void EnableButtonApply(bool enabled)
 		{
 			this.Apply.SetEnabled(enabled);
+			this.buttonStateApply = enabled;
 			// The dirty flag follows the Apply button, so subscribers see unapplied changes as
 			// dirty.
 			this.dirtyFlag.Set(enabled);
