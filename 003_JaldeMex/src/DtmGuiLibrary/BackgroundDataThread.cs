@@ -120,8 +120,8 @@ namespace JaldeMex.DtmGuiLibrary
                                 stopFunction = false;
                                 break;
                             }
-                            // Going offline ends the loop. No results are handed over, because the
-                            // finish call below needs IsOnline.
+                            // Going offline ends the loop. The finish call below then hands over no
+                            // results.
                             if (!main.IsOnline)
                             {
                                 break;
@@ -192,6 +192,10 @@ namespace JaldeMex.DtmGuiLibrary
                             {
                                 main.BackgroundFunctionFinished(fun, peiBatch, null, null);
                             }
+                        }
+                        else
+                        {
+                            main.BackgroundFunctionFinished(fun, peiBatch, null, null);
                         }
                         main.CommunicationActivityChanged(false);
                         main.ProgressChanged(false, 0, 0, 1);
@@ -265,7 +269,7 @@ namespace JaldeMex.DtmGuiLibrary
                             }
                             main.ProgressChanged(true, 0, i + 1, parameters.Count);
                         }
-                        // Unlike upload, the finish notice is sent even when the device went
+                        // As for upload, the finish notice is sent even when the device went
                         // offline. The error is output after it.
                         main.BackgroundFunctionFinished(fun, pei, null, null);
                         main.CommunicationActivityChanged(false);
