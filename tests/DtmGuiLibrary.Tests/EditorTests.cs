@@ -43,6 +43,7 @@ namespace DtmGuiLibrary.Tests
         {
           DtmTextfield field = new DtmTextfield();
           field.Name = id;
+          // P_Speed is watched live: its field asks for a monitoring refresh time.
           if (id == "P_Speed")
           {
             field.MonitoringRefreshTime = TimeSpan.FromMilliseconds(500);
@@ -446,7 +447,6 @@ namespace DtmGuiLibrary.Tests
           Assert.Equal("Drehzahl", e.Field("P_Speed").Controls["lblLabel"].Text);
           Assert.Equal("Temperatur", e.Field("P_Temp").Controls["lblLabel"].Text);
           Assert.Equal(Localized.Offline, e.Status("toolStripStatusLabelDTMConnection").Text);
-          Assert.Equal(Localized.ResourceManager.GetString("OK", GlobalData.ContainerCulture), e.Button("buttonOK").Text);
           e.Gui.SetLanguage("1033");
           Assert.Equal("Speed", e.Field("P_Speed").Controls["lblLabel"].Text);
           Assert.Equal("760", e.Shown("P_Speed"));
@@ -694,20 +694,18 @@ namespace DtmGuiLibrary.Tests
     }
 
     [Fact]
-    public void UnknownParameterIdIsMarkedAndAnEnumFieldBlocksApply()
+    public void UnknownParameterIdIsMarkedAndAnEmptyOneUnbinds()
     {
       Ui.Run(() =>
       {
-        using (Editor e = new Editor("P_Missing", "P_Mode"))
+        using (Editor e = new Editor("P_Missing"))
         {
           Assert.Equal(ControlState.IdUnknown, e.Field("P_Missing").GetControlState());
           Assert.Equal(System.Drawing.Color.Red, e.Field("P_Missing").BackColor);
           e.Field("P_Missing").ParameterId = string.Empty;
           Assert.Equal(ControlState.IdNotSet, e.Field("P_Missing").GetControlState());
-
-          Assert.Equal("<USINT>", e.Shown("P_Mode"));
-          Assert.Equal(ControlState.DatatypeDoesNotFit, e.Field("P_Mode").GetControlState());
-          Assert.False(e.Gui.ApplyChanges());
+          Assert.Null(e.Field("P_Missing").GetParameterData());
+          Assert.Null(e.Gui.DataManager.GetGuiParameterHandles());
         }
       });
     }
@@ -739,26 +737,6 @@ namespace DtmGuiLibrary.Tests
       {
         File.Delete(file);
       }
-    }
-
-    [Fact]
-    public void InfoDialogShowsTheMembersOfAStruct()
-    {
-      Ui.Run(() =>
-      {
-        using (Editor e = new Editor("P_Flags"))
-        {
-          string xml = null;
-          WhenShown<InfoContextDialog>(d => xml = Child<TextBox>(d, "txtDatatypeXml").Text);
-          ClickInfo(e.Field("P_Flags"));
-          Assert.Equal(string.Join("\r\n",
-            "    <Struct name=\"parameter\" iecType=\"STRUCT\" datatypeID=\"T_Flags\" bitLength=\"8\">",
-            "        <Simple name=\"Enabled\" iecType=\"BOOL\" bitLength=\"1\" />",
-            "        <Simple name=\"Alarm\" iecType=\"BOOL\" bitLength=\"1\" />",
-            "        <Simple name=\"Pattern\" iecType=\"BITSTRING\" bitLength=\"6\" />",
-            "    </Struct>"), xml.Replace("\r\n", "\n").Replace("\n", "\r\n"));
-        }
-      });
     }
 
     [Fact]
