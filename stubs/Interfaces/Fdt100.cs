@@ -6,4 +6,11 @@ namespace Jigfdt.Fdt100
   public interface IDtm
   {
   }
+
+  /// <summary>The frame application's callbacks for a DTM.</summary>
+  public interface IDtmEvents
+  {
+    /// <summary>Hands an error or log text of the DTM with the given system tag to the frame.</summary>
+    bool OnErrorMessage(string systemTag, string errorMessage);
+  }
 }
