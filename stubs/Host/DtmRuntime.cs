@@ -31,7 +31,7 @@ namespace StandInHost
         if (simulation.GetParameterValue(handle, out rawValue) == null)
         {
           dataSet[handle] = rawValue;
-          device[handle] = rawValue;
+          device[handle] = Copy(rawValue);
         }
       }
       dtm = new Dtm(this);
@@ -72,13 +72,29 @@ namespace StandInHost
 
     public object GetDeviceValue(int parameterHandle)
     {
-      return device[parameterHandle];
+      lock (device)
+      {
+        return device[parameterHandle];
+      }
+    }
+
+    /// <summary>
+    /// Values cross the interface as copies, as over the DTM's COM interface: a byte array handed
+    /// out or taken in is not shared with the store, so editing it changes no stored value.
+    /// </summary>
+    private static object Copy(object rawValue)
+    {
+      byte[] bytes = rawValue as byte[];
+      return bytes == null ? rawValue : bytes.Clone();
     }
 
     /// <summary>Changes a value in the device, as if the device had been set up elsewhere.</summary>
     public void SetDeviceValue(int parameterHandle, object rawValue)
     {
-      device[parameterHandle] = rawValue;
+      lock (device)
+      {
+        device[parameterHandle] = rawValue;
+      }
     }
 
     #region IParameterInfo
@@ -196,6 +212,7 @@ namespace StandInHost
       {
         return new ErrorItem("Unknown parameter handle " + parameterHandle);
       }
+      rawValue = Copy(rawValue);
       return null;
     }
 
@@ -216,7 +233,7 @@ namespace StandInHost
       {
         return new ErrorItem("Unknown parameter handle " + parameterHandle);
       }
-      dataSet[parameterHandle] = rawValue;
+      dataSet[parameterHandle] = Copy(rawValue);
       return null;
     }
 
@@ -253,6 +270,7 @@ namespace StandInHost
         {
           return new ErrorItem("Unknown parameter handle " + parameterHandle);
         }
+        rawValue = Copy(rawValue);
       }
       return null;
     }
@@ -265,7 +283,7 @@ namespace StandInHost
         {
           return new ErrorItem("Unknown parameter handle " + parameterHandle);
         }
-        device[parameterHandle] = rawValue;
+        device[parameterHandle] = Copy(rawValue);
       }
       return null;
     }
