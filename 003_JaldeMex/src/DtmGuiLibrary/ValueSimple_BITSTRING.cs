@@ -4,7 +4,6 @@ namespace JaldeMex.DtmGuiLibrary
 {
     /// <summary>
     /// Holds sthe parameter value of a simple BITSTRING datatype.
-    /// The value is not managed as saved state or changedValue.
     /// </summary>
     public class ValueSimple_BITSTRING : ParameterDataValue
     {
