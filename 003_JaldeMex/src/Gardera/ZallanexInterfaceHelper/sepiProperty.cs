@@ -53,7 +53,7 @@ namespace JaldeMex.Gardera.ZallanexInterfaceHelper
             if (this.sourceId != null)
             {
                 // A new subscriber at once gets the current value as an event.
-                SendEvent();
+                target.Event(this.sourceId, xProperty.name, Xml());
             }
             return 0;
         }

@@ -55,9 +55,14 @@ namespace JaldeMex.Gardera.ZallanexInterfaceHelper
             // The text is also the tooltip, as an image-only label shows no text.
             label.ToolTipText = text;
 
-            xStatusStateStatus.value = image == null ? null : image.Tag as string;
-            xStatusStateStatus.text = text;
-            SendEvent();
+            string value = image == null ? null : image.Tag as string;
+            // Subscribers are told only of a real change.
+            if (value != xStatusStateStatus.value || text != xStatusStateStatus.text)
+            {
+                xStatusStateStatus.value = value;
+                xStatusStateStatus.text = text;
+                SendEvent();
+            }
         }
 
         #region IOnTheFlyLocalization Members
