@@ -470,6 +470,9 @@ namespace DtmGuiLibrary.Tests
           Assert.True(e.Button("buttonHelp").Enabled);
           e.Gui.SetPrivateDialogsAllowed(false);
           Assert.False(e.Button("buttonHelp").Enabled);
+          e.Gui.SetPrivateDialogsAllowed(true);
+          Assert.True(e.Button("buttonHelp").Enabled);
+          e.Gui.SetPrivateDialogsAllowed(false);
           // Instead of the info dialog, its text goes to the host.
           ClickInfo(e.Field("P_Speed"));
           Assert.StartsWith("ParameterId=P_Speed Unit=rpm Access=readWrite", e.Runtime.Errors.Last());

@@ -399,10 +399,8 @@ namespace JaldeMex.DtmGuiLibrary
 		protected override void SetPrivateDialogsAllowedDerived(bool allowed)
 		{
 			base.SetPrivateDialogsAllowedDerived(allowed);
-			if (!allowed)
-			{
-				this.HelpButton.SetEnabled(false);
-			}
+			// Help follows the setting while a help file is set.
+			this.HelpButton.SetEnabled(allowed && this._helpFile != null);
 		}
 
 		protected void SetHelpFile(string helpFile, HelpNavigator helpNavigator, string helpParameter)
@@ -414,7 +412,7 @@ namespace JaldeMex.DtmGuiLibrary
 			if (this.PrivateDialogsAllowed)
 			{
 				// Help is enabled only when a file is set and private dialogs are allowed. A later
-				// disallow turns it off again in SetPrivateDialogsAllowedDerived.
+				// disallow or allow turns it off or on again in SetPrivateDialogsAllowedDerived.
 				this.HelpButton.SetEnabled(helpFile != null);
 			}
 		}
