@@ -446,9 +446,12 @@ namespace DtmGuiLibrary.Tests
           Assert.Equal("de-DE", GlobalData.ContainerCulture.Name);
           Assert.Equal("Drehzahl", e.Field("P_Speed").Controls["lblLabel"].Text);
           Assert.Equal("Temperatur", e.Field("P_Temp").Controls["lblLabel"].Text);
-          Assert.Equal(Localized.Offline, e.Status("toolStripStatusLabelDTMConnection").Text);
+          Assert.Equal("Werte aus dem Datensatz", e.Status("toolStripStatusLabelDataSource").Text);
+          Assert.Equal("Übernehmen", e.Button("buttonApply").Text);
           e.Gui.SetLanguage("1033");
           Assert.Equal("Speed", e.Field("P_Speed").Controls["lblLabel"].Text);
+          Assert.Equal("Values from data set", e.Status("toolStripStatusLabelDataSource").Text);
+          Assert.Equal("Apply", e.Button("buttonApply").Text);
           Assert.Equal("760", e.Shown("P_Speed"));
         }
       });

@@ -74,7 +74,7 @@ namespace JaldeMex.Gardera.ZallanexInterfaceHelper
             // Captions are reloaded from the form's resources under the key "<control name>.Text",
             // then parents are told of the new text.
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DtmGuiLibrary.StdDtmFormControl));
-            button.Text = resources.GetString(button.Name + ".Text");
+            button.Text = resources.GetString(button.Name + ".Text", JaldeMex.DtmGuiLibrary.GlobalData.ContainerCulture);
             SendEvent();
             return true;
         }
