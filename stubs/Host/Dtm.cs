@@ -5,7 +5,7 @@ using JaldeMex.Gardera.FrameDtm;
 
 namespace StandInHost
 {
-  public class Dtm : Jigfdt.Fdt100.IDtm, IGarderaDtmCore
+  public partial class Dtm : Jigfdt.Fdt100.IDtm, IGarderaDtmCore
   {
     private readonly DtmRuntime runtime;
 
