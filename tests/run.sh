@@ -14,11 +14,15 @@ export MONO_IOMAP=all
 
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 out=$(mktemp)
-timeout -k 10 600 mono "$runner" tests/DtmGuiLibrary.Tests/bin/Debug/net48/DtmGuiLibrary.Tests.dll -parallel none -noshadow 2>&1 | tee "$out"
+# A runner that ends without its summary (Mono died or hung) is started once more.
+for _ in 1 2; do
+  timeout -k 10 600 mono "$runner" tests/DtmGuiLibrary.Tests/bin/Debug/net48/DtmGuiLibrary.Tests.dll -parallel none -noshadow 2>&1 | tee "$out"
+  summary=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+" "$out" | tail -1)
+  [ -n "$summary" ] && break
+done
 kill "$xvfb_pid" 2>/dev/null
 rm -f "$dfile"
 
-summary=$(grep -E "Total: [0-9]+, Errors: [0-9]+, Failed: [0-9]+" "$out" | tail -1)
 rm -f "$out"
 total=$(echo "$summary" | sed -E 's/.*Total: ([0-9]+).*/\1/')
 errors=$(echo "$summary" | sed -E 's/.*Errors: ([0-9]+).*/\1/')
