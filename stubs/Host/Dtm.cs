@@ -14,11 +14,6 @@ namespace StandInHost
       this.runtime = runtime;
     }
 
-    public DtmRuntime Runtime
-    {
-      get { return runtime; }
-    }
-
     public string DtmId { get; set; }
 
     /// <summary>The frame application; null when the DTM runs without one.</summary>

@@ -14,8 +14,6 @@ namespace StandInHost
     private readonly DirectDesignInformation design;
     private readonly Dictionary<int, object> dataSet = new Dictionary<int, object>();
     private readonly Dictionary<int, object> device = new Dictionary<int, object>();
-    private readonly List<int> monitoredHandles = new List<int>();
-    private readonly List<string> errors = new List<string>();
     private readonly Dtm dtm;
 
     /// <summary>
@@ -48,19 +46,14 @@ namespace StandInHost
     /// <summary>The messages shown or asked through ErrorOutput(message, ...).</summary>
     public List<string> Messages { get; } = new List<string>();
 
-    public List<string> Errors
-    {
-      get { return errors; }
-    }
+    /// <summary>The messages of the errors output through ErrorOutput(ErrorItem).</summary>
+    public List<string> Errors { get; } = new List<string>();
 
     public int CloseGuiCalls { get; private set; }
 
     public bool? DataSetLocked { get; private set; }
 
-    public List<int> MonitoredHandles
-    {
-      get { return monitoredHandles; }
-    }
+    public List<int> MonitoredHandles { get; } = new List<int>();
 
     /// <summary>The FDT function call the user interface was started with; null gives a plain one.</summary>
     public string FunctionId { get; set; }
@@ -305,7 +298,7 @@ namespace StandInHost
 
     public void ErrorOutput(ErrorItem errorItem)
     {
-      errors.Add(errorItem.Message);
+      Errors.Add(errorItem.Message);
       Console.Error.WriteLine(errorItem.Message);
     }
 
@@ -327,13 +320,13 @@ namespace StandInHost
     {
       foreach (MonitoringValue monitoringValue in monitoringValues)
       {
-        monitoredHandles.Add(monitoringValue.ParameterHandle);
+        MonitoredHandles.Add(monitoringValue.ParameterHandle);
       }
     }
 
     public void ClearMonitoring()
     {
-      monitoredHandles.Clear();
+      MonitoredHandles.Clear();
     }
 
     public IDesigntime GetDesigntimeInterfaceFromRuntime()

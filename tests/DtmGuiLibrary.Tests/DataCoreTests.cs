@@ -51,14 +51,6 @@ namespace DtmGuiLibrary.Tests
       });
     }
 
-    private static ParameterData Get(DtmFormControl control, string uniqueId)
-    {
-      ParameterData pd;
-      ErrorItem error = control.DataManager.GetParameterData(uniqueId, out pd);
-      Assert.True(error == null, uniqueId + ": " + error);
-      return pd;
-    }
-
     private static string Message(ErrorItem error)
     {
       return error == null ? null : error.Message;
@@ -80,14 +72,14 @@ namespace DtmGuiLibrary.Tests
       {
         for (int i = 0; i < expected.GetLength(0); i++)
         {
-          ParameterData pd = Get(control, expected[i, 0]);
+          ParameterData pd = Ui.Parameter(control, expected[i, 0]);
           Assert.Equal(ParameterDataState.ParameterDataOk, pd.ParameterDataState);
           Assert.EndsWith("_" + expected[i, 1], pd.GetRawInterface().GetType().Name);
           Assert.Equal(runtime.GetDataSetValue(pd.ParameterHandle), pd.GetRawValue());
         }
         ParameterData byHandle;
         Assert.Null(control.DataManager.GetParameterData(1, out byHandle));
-        Assert.Same(Get(control, "P_Speed"), byHandle);
+        Assert.Same(Ui.Parameter(control, "P_Speed"), byHandle);
         ParameterData missing;
         Assert.NotNull(control.DataManager.GetParameterData("P_Missing", out missing));
         Assert.Null(missing);
@@ -107,7 +99,7 @@ namespace DtmGuiLibrary.Tests
       WithData((runtime, control) =>
       {
         // raw 1500 * multiplier 0.5 + offset 10
-        ParameterData speed = Get(control, "P_Speed");
+        ParameterData speed = Ui.Parameter(control, "P_Speed");
         Assert.Equal("760", speed.GetControlString());
         Assert.Null(speed.SetControlString("1400"));
         Assert.Equal((ushort)2780, speed.GetRawValue());
@@ -125,8 +117,8 @@ namespace DtmGuiLibrary.Tests
       WithData((runtime, control) =>
       {
         DataManagement dm = control.DataManager;
-        ParameterData sint = Get(control, "P_Sint");
-        ParameterData name = Get(control, "P_Name");
+        ParameterData sint = Ui.Parameter(control, "P_Sint");
+        ParameterData name = Ui.Parameter(control, "P_Name");
         Assert.Null(sint.SetControlString("5"));
         Assert.Equal(new[] { sint }, dm.GetChangedParameterData());
         // Set back to the last value (as the reset of a field does), it leaves the list.
@@ -164,9 +156,9 @@ namespace DtmGuiLibrary.Tests
     {
       WithData((runtime, control) =>
       {
-        ParameterData sint = Get(control, "P_Sint");
-        ParameterData text = Get(control, "P_Name");
-        ParameterData dint = Get(control, "P_Dint");
+        ParameterData sint = Ui.Parameter(control, "P_Sint");
+        ParameterData text = Ui.Parameter(control, "P_Name");
+        ParameterData dint = Ui.Parameter(control, "P_Dint");
         RedrawRecorder recorder = new RedrawRecorder();
         control.Controls.Add(recorder);
         runtime.SetParameterValue(sint.ParameterHandle, (sbyte)9);
@@ -188,7 +180,7 @@ namespace DtmGuiLibrary.Tests
     {
       WithData((runtime, control) =>
       {
-        ParameterData flags = Get(control, "P_Flags");
+        ParameterData flags = Ui.Parameter(control, "P_Flags");
         IParameterData enabled, alarm, pattern, again;
         Assert.Null(flags.GetSubParameterData("Enabled", out enabled));
         Assert.Null(flags.GetSubParameterData("Alarm", out alarm));
@@ -277,7 +269,7 @@ namespace DtmGuiLibrary.Tests
     {
       WithData((runtime, control) =>
       {
-        ParameterData pd = Get(control, uniqueId);
+        ParameterData pd = Ui.Parameter(control, uniqueId);
         string shown = pd.GetControlString();
         bool changed;
         ValueState state;
@@ -304,7 +296,7 @@ namespace DtmGuiLibrary.Tests
     {
       WithData((runtime, control) =>
       {
-        ParameterData pd = Get(control, uniqueId);
+        ParameterData pd = Ui.Parameter(control, uniqueId);
         Assert.Null(pd.SetControlString(text));
         Assert.Equal(raw, pd.GetRawValue());
         Assert.Equal(text, pd.GetControlString());
@@ -322,7 +314,7 @@ namespace DtmGuiLibrary.Tests
     {
       WithData((runtime, control) =>
       {
-        ParameterData enable = Get(control, "P_Enable");
+        ParameterData enable = Ui.Parameter(control, "P_Enable");
         Assert.Null(enable.SetControlString(text));
         Assert.Equal(value, enable.GetRawValue());
         Assert.Equal(value, enable.GetBoolValueInterface().GetValueBool());
@@ -335,7 +327,7 @@ namespace DtmGuiLibrary.Tests
     {
       WithData((runtime, control) =>
       {
-        ParameterData bits = Get(control, "P_Bits");
+        ParameterData bits = Ui.Parameter(control, "P_Bits");
         Assert.Null(bits.SetControlString("4095"));
         Assert.Equal(new byte[] { 0xFF, 0x0F }, bits.GetRawValue());
         Assert.Equal("4095", bits.GetControlString());
@@ -362,7 +354,7 @@ namespace DtmGuiLibrary.Tests
     {
       WithData((runtime, control) =>
       {
-        ParameterData pd = Get(control, uniqueId);
+        ParameterData pd = Ui.Parameter(control, uniqueId);
         bool changed;
         ValueState state;
         Assert.Null(pd.CheckUserInput(text, out changed, out state));
@@ -382,7 +374,7 @@ namespace DtmGuiLibrary.Tests
       {
         foreach (string id in new[] { "P_Lint", "P_Ulint" })
         {
-          ParameterData pd = Get(control, id);
+          ParameterData pd = Ui.Parameter(control, id);
           IBoolValue value = pd.GetBoolValueInterface();
           Assert.True(value.GetValueBool());
           Assert.Null(value.SetValueBool(false));

@@ -14,12 +14,10 @@ namespace DtmGuiLibrary.Tests
   /// </summary>
   public class DdxmlReaderTests
   {
-    private static readonly string DataFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data");
-    private static readonly string DevicePath = Path.Combine(DataFolder, "Device.xml");
 
     private static DirectDesignInformation Design(string culture)
     {
-      DirectDesignInformation design = new DirectDesignInformation(DevicePath);
+      DirectDesignInformation design = new DirectDesignInformation(Ui.Data("Device.xml"));
       design.SetLanguage(new CultureInfo(culture).LCID);
       return design;
     }
@@ -39,7 +37,7 @@ namespace DtmGuiLibrary.Tests
     [Fact]
     public void ReadsDeviceFileWithParametersGroupsAndPictures()
     {
-      DDXML_Object xo = new DDXML_Object(DevicePath);
+      DDXML_Object xo = new DDXML_Object(Ui.Data("Device.xml"));
       Assert.Null(xo.error);
       Assert.Equal(25, xo.allparam.Count);
       Assert.Equal("P_Speed", xo.allparam[0].param.uniqueID);
@@ -65,10 +63,10 @@ namespace DtmGuiLibrary.Tests
     [Fact]
     public void ReadsCombinationFileAndItsModules()
     {
-      DDXML_Object xo = new DDXML_Object(Path.Combine(DataFolder, "Combination.xml"));
+      DDXML_Object xo = new DDXML_Object(Ui.Data("Combination.xml"));
       Assert.Null(xo.error);
       DdxmlTree assembly = Assert.Single(xo.ObjectTree.Assembly);
-      Assert.Equal(Path.Combine(DataFolder, "ModuleA.xml"), Assert.Single(assembly.IoBase).FullName);
+      Assert.Equal(Ui.Data("ModuleA.xml"), Assert.Single(assembly.IoBase).FullName);
       Assert.Equal("ModuleC.xml", Assert.Single(assembly.Extension).Name);
       Assert.Equal("ModuleB.xml", Assert.Single(assembly.Communication).Name);
       Assert.Equal(new[] { "P_ModuleA_1", "P_ModuleA_2", "P_ModuleC_1", "P_ModuleC_2", "P_ModuleB_1", "P_ModuleB_2" },
@@ -78,7 +76,7 @@ namespace DtmGuiLibrary.Tests
     [Fact]
     public void ResolvesIecTypeAndVarTypeThroughTheFunctionType()
     {
-      DDXML_Object xo = new DDXML_Object(DevicePath);
+      DDXML_Object xo = new DDXML_Object(Ui.Data("Device.xml"));
       parameterEx speed = Find(xo, "P_Speed");
       Assert.Null(xo.GetParameterDatatypeVartype(speed));
       Assert.Equal("configVars", speed.varType);

@@ -72,13 +72,13 @@ namespace DtmGuiLibrary.Tests
 
       public string Shown(string id)
       {
-        return Child<TextBox>(Field(id), "txtValue").Text;
+        return Ui.Find<TextBox>(Field(id), "txtValue").Text;
       }
 
       /// <summary>The user types into the field and leaves it.</summary>
       public void Type(string id, string text)
       {
-        TextBox box = Child<TextBox>(Field(id), "txtValue");
+        TextBox box = Ui.Find<TextBox>(Field(id), "txtValue");
         box.Focus();
         box.Text = text;
         Button("buttonCancel").Focus();
@@ -86,12 +86,12 @@ namespace DtmGuiLibrary.Tests
 
       public Button Button(string name)
       {
-        return Child<Button>(Gui, name);
+        return Ui.Find<Button>(Gui, name);
       }
 
       public ToolStripItem Status(string name)
       {
-        return Child<StatusStrip>(Gui, "statusStrip1").Items[name];
+        return Ui.Find<StatusStrip>(Gui, "statusStrip1").Items[name];
       }
 
       public Control Decision
@@ -101,7 +101,7 @@ namespace DtmGuiLibrary.Tests
 
       public string[] Compared()
       {
-        return Child<ListView>(Decision, "listView1").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+        return Ui.Find<ListView>(Decision, "listView1").Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
       }
 
       public void Dispose()
@@ -147,11 +147,6 @@ namespace DtmGuiLibrary.Tests
       public bool OnComponentChanging() { return true; }
       public void OnComponentChanged() { }
       public object GetService(Type serviceType) { return null; }
-    }
-
-    private static T Child<T>(Control parent, string name) where T : Control
-    {
-      return (T)parent.Controls.Find(name, true).Single();
     }
 
     /// <summary>Runs the UI thread's messages until done holds, at most 10 s.</summary>
@@ -305,10 +300,10 @@ namespace DtmGuiLibrary.Tests
           // Neither the noAccess parameter nor the input variable is compared.
           Assert.True(e.Decision.Visible);
           Assert.Equal(new[] { "P_Speed", "P_SpeedMax" }, e.Compared());
-          Assert.Equal(new[] { "510", "760" }, Child<ListView>(e.Decision, "listView1").Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(2).Take(2).Select(s => s.Text));
+          Assert.Equal(new[] { "510", "760" }, Ui.Find<ListView>(e.Decision, "listView1").Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(2).Take(2).Select(s => s.Text));
           Assert.True(e.Gui.panel3.Enabled);
 
-          Child<Button>(e.Decision, "buttonDevice").PerformClick();
+          Ui.Find<Button>(e.Decision, "buttonDevice").PerformClick();
           Assert.False(e.Decision.Visible);
           Assert.Equal((ushort)1000, e.Runtime.GetDataSetValue(Speed));
           Assert.Equal((ushort)2000, e.Runtime.GetDataSetValue(SpeedMax));
@@ -324,7 +319,7 @@ namespace DtmGuiLibrary.Tests
         Ui.Run(() =>
         {
           Assert.Equal(new[] { "P_Speed" }, e.Compared());
-          Child<Button>(e.Decision, "buttonDatabase").PerformClick();
+          Ui.Find<Button>(e.Decision, "buttonDatabase").PerformClick();
           Assert.False(e.Decision.Visible);
           Assert.Equal((ushort)1000, e.Runtime.GetDeviceValue(Speed));
         });
@@ -527,7 +522,7 @@ namespace DtmGuiLibrary.Tests
         {
           DtmTextfield field = e.Field("P_Sint");
           ParameterData data = field.GetParameterData();
-          TextBox box = Child<TextBox>(field, "txtValue");
+          TextBox box = Ui.Find<TextBox>(field, "txtValue");
           box.Focus();
           box.Text = "120";
           Assert.Equal(Localized.TheValueIsGreaterThanTheHighLimit, data.ToolTipInfo.Text);
@@ -557,7 +552,7 @@ namespace DtmGuiLibrary.Tests
           Assert.Equal("-12", box.Text);
 
           Assert.False(box.ReadOnly);
-          Assert.True(Child<TextBox>(e.Field("P_Temp"), "txtValue").ReadOnly);
+          Assert.True(Ui.Find<TextBox>(e.Field("P_Temp"), "txtValue").ReadOnly);
         }
       });
     }
@@ -574,8 +569,8 @@ namespace DtmGuiLibrary.Tests
           WhenShown<InfoContextDialog>(d =>
           {
             shown = new[] { "txtUniqueId", "txtLabel", "txtUnit", "txtAccess", "txtDescription", "txtDatatypeSimple", "txtDatatypeXml",
-              "txtRawValue", "txtCurrentValue", "txtMultiplier", "txtOffset", "txtUnitScaling" }.Select(n => Child<TextBox>(d, n).Text).ToArray();
-            properties = Child<ListView>(d, "lvwProperties").Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[1].Text).ToArray();
+              "txtRawValue", "txtCurrentValue", "txtMultiplier", "txtOffset", "txtUnitScaling" }.Select(n => Ui.Find<TextBox>(d, n).Text).ToArray();
+            properties = Ui.Find<ListView>(d, "lvwProperties").Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[1].Text).ToArray();
           });
           ClickInfo(e.Field("P_Speed"));
           Assert.Equal(new[] { "P_Speed", "Speed", "rpm", "readWrite", "Motor speed set point", "UINT",
@@ -597,26 +592,26 @@ namespace DtmGuiLibrary.Tests
           Func<ListView, string[]> ids = list => list.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
           WhenShown<PropertyEditorParameterIdDialog>(d =>
           {
-            TabControl tabs = Child<TabControl>(d, "tabParameterSelection");
-            ListView parameters = Child<ListView>(d, "ListViewParameters");
+            TabControl tabs = Ui.Find<TabControl>(d, "tabParameterSelection");
+            ListView parameters = Ui.Find<ListView>(d, "ListViewParameters");
             Assert.Equal(25, parameters.Items.Count);
             Assert.Equal(new[] { "P_Speed" }, parameters.SelectedItems.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
 
             tabs.SelectedIndex = 1;
-            TreeView tree = Child<TreeView>(d, "TreeViewGroups");
+            TreeView tree = Ui.Find<TreeView>(d, "TreeViewGroups");
             Assert.Equal(new[] { "Main", "Data types" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
             tree.SelectedNode = tree.Nodes["G_Main"].Nodes["G_Status"];
-            Assert.Equal(new[] { "P_Alarm", "P_Counter", "P_Flags", "P_Pattern", "P_Temp" }, ids(Child<ListView>(d, "ListViewGroupParameters")));
-            Assert.Equal("G_Status", Child<ListBox>(d, "ListBoxGroupIds").SelectedItem);
+            Assert.Equal(new[] { "P_Alarm", "P_Counter", "P_Flags", "P_Pattern", "P_Temp" }, ids(Ui.Find<ListView>(d, "ListViewGroupParameters")));
+            Assert.Equal("G_Status", Ui.Find<ListBox>(d, "ListBoxGroupIds").SelectedItem);
 
             tabs.SelectedIndex = 2;
-            ListView found = Child<ListView>(d, "ListViewSearchParameters");
-            Child<TextBox>(d, "txtSearchItems").Text = "speed max";
-            Child<RadioButton>(d, "radSearchAnd").Checked = true;
-            Child<Button>(d, "btnSearch").PerformClick();
+            ListView found = Ui.Find<ListView>(d, "ListViewSearchParameters");
+            Ui.Find<TextBox>(d, "txtSearchItems").Text = "speed max";
+            Ui.Find<RadioButton>(d, "radSearchAnd").Checked = true;
+            Ui.Find<Button>(d, "btnSearch").PerformClick();
             Assert.Equal(new[] { "P_SpeedMax" }, ids(found));
-            Child<RadioButton>(d, "radSearchOr").Checked = true;
-            Child<Button>(d, "btnSearch").PerformClick();
+            Ui.Find<RadioButton>(d, "radSearchOr").Checked = true;
+            Ui.Find<Button>(d, "btnSearch").PerformClick();
             Assert.Equal(new[] { "P_SpeedMax", "P_Speed" }, ids(found));
 
             // A click on the Datatype column sorts by it.
@@ -625,7 +620,7 @@ namespace DtmGuiLibrary.Tests
             Assert.Equal(new[] { "P_Bits", "P_Pattern" }, ids(parameters).Take(2));
             parameters.SelectedItems.Clear();
             parameters.Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "P_Temp").Selected = true;
-            Child<Button>(d, "btnOk").PerformClick();
+            Ui.Find<Button>(d, "btnOk").PerformClick();
           });
           Assert.Equal("P_Temp", editor.EditValue(new EditContext(field), null, field.ParameterId));
         }

@@ -61,11 +61,6 @@ namespace DtmGuiLibrary.Tests
       return recorder.Events.Where(e => e[1] == eventID).Select(e => e[2]).ToArray();
     }
 
-    private static T Find<T>(Control control, string name) where T : Control
-    {
-      return (T)control.Controls.Find(name, true).Single();
-    }
-
     [Fact]
     public void AttachGetsPresenterForFunctionIdAndSubscribesToShowArea()
     {
@@ -168,14 +163,14 @@ namespace DtmGuiLibrary.Tests
       {
         presenter.SetProperty("ShowArea", ShowNone);
         Assert.False(control.panel1.Visible);
-        Assert.False(Find<Panel>(control, "panel2").Visible);
-        Assert.False(Find<StatusStrip>(control, "statusStrip1").Visible);
+        Assert.False(Ui.Find<Panel>(control, "panel2").Visible);
+        Assert.False(Ui.Find<StatusStrip>(control, "statusStrip1").Visible);
         Assert.Equal(BorderStyle.None, control.panel3.BorderStyle);
 
         presenter.SetProperty("ShowArea", ShowNone.Replace("false", "true"));
         Assert.True(control.panel1.Visible);
-        Assert.True(Find<Panel>(control, "panel2").Visible);
-        Assert.True(Find<StatusStrip>(control, "statusStrip1").Visible);
+        Assert.True(Ui.Find<Panel>(control, "panel2").Visible);
+        Assert.True(Ui.Find<StatusStrip>(control, "statusStrip1").Visible);
         Assert.Equal(BorderStyle.Fixed3D, control.panel3.BorderStyle);
         Assert.Empty(runtime.Errors);
       });
@@ -191,8 +186,8 @@ namespace DtmGuiLibrary.Tests
 
         control.Event("Frame", "ShowArea", ShowNone.Replace("<Action value=\"false\"/>", ""));
         Assert.False(control.panel1.Visible);
-        Assert.True(Find<Panel>(control, "panel2").Visible);
-        Assert.True(Find<StatusStrip>(control, "statusStrip1").Visible);
+        Assert.True(Ui.Find<Panel>(control, "panel2").Visible);
+        Assert.True(Ui.Find<StatusStrip>(control, "statusStrip1").Visible);
         Assert.Equal(2, runtime.Errors.Count(e => e.StartsWith("Event(ShowArea) failed")));
       });
     }
@@ -240,8 +235,8 @@ namespace DtmGuiLibrary.Tests
       {
         EventRecorder recorder = new EventRecorder();
         control.Subscribe("Frame", "ButtonState", recorder);
-        Button ok = Find<Button>(control, "buttonOK");
-        ToolStripItem connection = Find<StatusStrip>(control, "statusStrip1").Items["toolStripStatusLabelDTMConnection"];
+        Button ok = Ui.Find<Button>(control, "buttonOK");
+        ToolStripItem connection = Ui.Find<StatusStrip>(control, "statusStrip1").Items["toolStripStatusLabelDTMConnection"];
         ok.Text = "x";
         connection.Text = "x";
 

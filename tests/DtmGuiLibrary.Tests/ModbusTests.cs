@@ -47,15 +47,10 @@ namespace DtmGuiLibrary.Tests
       WithEditor(runtime => new ModbusTCP(runtime), test, setup);
     }
 
-    private static T Find<T>(Control control, string name) where T : Control
-    {
-      return (T)control.Controls.Find(name, true).Single();
-    }
-
     /// <summary>The rows of the list on a page, each as its cells joined by "|".</summary>
     private static string[] Rows(Control control, string listName)
     {
-      return Find<ListView>(control, listName).Items.Cast<ListViewItem>()
+      return Ui.Find<ListView>(control, listName).Items.Cast<ListViewItem>()
         .Select(i => string.Join("|", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))).ToArray();
     }
 
@@ -69,7 +64,7 @@ namespace DtmGuiLibrary.Tests
     /// <summary>The user edits the address in a row of the address table; the list takes the text unless cancelled.</summary>
     private static void EditAddress(Control editor, int row, string address)
     {
-      ListView list = Find<ListView>(editor, "listViewAddresses");
+      ListView list = Ui.Find<ListView>(editor, "listViewAddresses");
       LabelEditEventArgs e = new LabelEditEventArgs(row, address);
       Raise(list, "OnAfterLabelEdit", e);
       if (!e.CancelEdit)
@@ -81,7 +76,7 @@ namespace DtmGuiLibrary.Tests
     /// <summary>Ctrl and the keys held down on the tab control, then let go.</summary>
     private static void Press(ModbusTCP editor, params Keys[] keys)
     {
-      TabControl tabControl = Find<TabControl>(editor, "tabControl");
+      TabControl tabControl = Ui.Find<TabControl>(editor, "tabControl");
       Raise(tabControl, "OnKeyDown", new KeyEventArgs(Keys.ControlKey | Keys.Control));
       foreach (Keys key in keys)
       {
@@ -96,7 +91,7 @@ namespace DtmGuiLibrary.Tests
 
     private static string[] Tabs(ModbusTCP editor)
     {
-      return Find<TabControl>(editor, "tabControl").TabPages.Cast<TabPage>().Select(t => t.Text).ToArray();
+      return Ui.Find<TabControl>(editor, "tabControl").TabPages.Cast<TabPage>().Select(t => t.Text).ToArray();
     }
 
     private static string HelpTopic(StdDtmFormControl editor)
@@ -104,21 +99,14 @@ namespace DtmGuiLibrary.Tests
       return (string)typeof(StdDtmFormControl).GetField("_helpParameter", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(editor);
     }
 
-    private static ParameterData Get(DtmFormControl editor, string uniqueId)
-    {
-      ParameterData parameterData;
-      Assert.Null(editor.DataManager.GetParameterData(uniqueId, out parameterData));
-      return parameterData;
-    }
-
     private static object DataSetValue(DtmRuntime runtime, DtmFormControl editor, string uniqueId)
     {
-      return runtime.GetDataSetValue(Get(editor, uniqueId).ParameterHandle);
+      return runtime.GetDataSetValue(Ui.Parameter(editor, uniqueId).ParameterHandle);
     }
 
     private static TextBox Field(Control editor, string name)
     {
-      return Find<TextBox>(Find<DtmTextfield>(editor, name), "txtValue");
+      return Ui.Find<TextBox>(Ui.Find<DtmTextfield>(editor, name), "txtValue");
     }
 
     // Job 1
@@ -135,7 +123,7 @@ namespace DtmGuiLibrary.Tests
         Assert.Equal(new[] { "192.168.1.10|Device 1", "192.168.1.11|Device 2" }, Rows(editor, "listViewAddresses"));
         Assert.Equal(new[] { "Device 1|1", "Device 2|0" }, Rows(editor, "listViewConnections"));
         Assert.Equal("MBTCPDTM_D-SG-0028378.htm", HelpTopic(editor));
-        Find<TabControl>(editor, "tabControl").SelectedIndex = 2;
+        Ui.Find<TabControl>(editor, "tabControl").SelectedIndex = 2;
         Assert.Equal("MBTCPDTM_D-SG-0027466.htm", HelpTopic(editor));
       });
     }
@@ -159,7 +147,7 @@ namespace DtmGuiLibrary.Tests
     {
       WithModbusTCP((runtime, editor) =>
       {
-        TabControl tabControl = Find<TabControl>(editor, "tabControl");
+        TabControl tabControl = Ui.Find<TabControl>(editor, "tabControl");
         string[] topics = { "MBTCPDTM_D-SG-0028378.htm", "MBTCPDTM_D-SG-0027465.htm", "MBTCPDTM_D-SG-0027466.htm", "MBTCPDTM_D-SG-0027467.htm" };
         for (int index = 3; index >= 0; index--)
         {
@@ -179,7 +167,7 @@ namespace DtmGuiLibrary.Tests
     {
       WithModbusTCP((runtime, editor) =>
       {
-        Button apply = Find<Button>(editor, "buttonApply");
+        Button apply = Ui.Find<Button>(editor, "buttonApply");
         Assert.False(apply.Enabled);
         EditAddress(editor, 1, "192.168.1.21");
         Assert.True(apply.Enabled);
@@ -188,7 +176,7 @@ namespace DtmGuiLibrary.Tests
 
         Assert.Equal("192.168.1.21", runtime.Dtm.Channel["Child2"].Address);
         Assert.Equal("192.168.1.10", runtime.Dtm.Channel["Child1"].Address);
-        Assert.Empty(Find<PageAddressTable>(editor, "pageAddressTable1").GetChangedEntries());
+        Assert.Empty(Ui.Find<PageAddressTable>(editor, "pageAddressTable1").GetChangedEntries());
         Assert.False(apply.Enabled);
       });
     }
@@ -198,7 +186,7 @@ namespace DtmGuiLibrary.Tests
     {
       WithModbusTCP((runtime, editor) =>
       {
-        DtmTextfield timeout = Find<DtmTextfield>(editor, "dtmTextfieldTimeout");
+        DtmTextfield timeout = Ui.Find<DtmTextfield>(editor, "dtmTextfieldTimeout");
         Field(editor, "dtmTextfieldTimeout").Text = "abc";
         Raise(timeout, "OnValidating", new CancelEventArgs());
         EditAddress(editor, 0, "192.168.1.20");
@@ -248,7 +236,7 @@ namespace DtmGuiLibrary.Tests
         editor.IisFdtActiveX4_ActiveXMessage(1067, "Child3");
         Press(editor, Keys.A, Keys.P);
         Assert.Equal(2, Rows(editor, "listViewEntries").Length);
-        Find<TabControl>(editor, "tabControl").SelectedIndex = 4;
+        Ui.Find<TabControl>(editor, "tabControl").SelectedIndex = 4;
         Assert.Equal(3, Rows(editor, "listViewEntries").Length);
 
         runtime.Dtm.Channel["Child3"].Address = "192.168.1.13";
@@ -266,15 +254,15 @@ namespace DtmGuiLibrary.Tests
     {
       WithModbusTCP((runtime, editor) =>
       {
-        Get(editor, "P_Timeout_ID_Id").SetControlString("2500");
-        Get(editor, "P_RetryNb_ID_Id").SetControlString("5");
-        Get(editor, "P_ScanRangeStart_ID_Id").SetControlString("192.168.1.5");
+        Ui.Parameter(editor, "P_Timeout_ID_Id").SetControlString("2500");
+        Ui.Parameter(editor, "P_RetryNb_ID_Id").SetControlString("5");
+        Ui.Parameter(editor, "P_ScanRangeStart_ID_Id").SetControlString("192.168.1.5");
 
         ((IDtmFormControlEvents)editor).SetOnline(true);
 
-        Assert.Equal("1000", Get(editor, "P_Timeout_ID_Id").GetControlString());
-        Assert.Equal("3", Get(editor, "P_RetryNb_ID_Id").GetControlString());
-        Assert.Equal("192.168.1.5", Get(editor, "P_ScanRangeStart_ID_Id").GetControlString());
+        Assert.Equal("1000", Ui.Parameter(editor, "P_Timeout_ID_Id").GetControlString());
+        Assert.Equal("3", Ui.Parameter(editor, "P_RetryNb_ID_Id").GetControlString());
+        Assert.Equal("192.168.1.5", Ui.Parameter(editor, "P_ScanRangeStart_ID_Id").GetControlString());
         Assert.True(Field(editor, "dtmTextfieldTimeout").ReadOnly);
         Assert.True(Field(editor, "dtmTextfieldRetryNb").ReadOnly);
 
@@ -339,9 +327,9 @@ namespace DtmGuiLibrary.Tests
       {
         ModbusChannel channel = runtime.Dtm.Channel;
         EditAddress(editor, 0, "192.168.1.20");
-        Find<Button>(editor, "buttonApply").PerformClick();
+        Ui.Find<Button>(editor, "buttonApply").PerformClick();
         Assert.Equal("192.168.1.20", channel["Child1"].Address);
-        Assert.Empty(Find<PageAddressTable>(editor, "pageAddressTable1").GetChangedEntries());
+        Assert.Empty(Ui.Find<PageAddressTable>(editor, "pageAddressTable1").GetChangedEntries());
 
         channel.AddChildDevice("Child3", "Device 3", "192.168.1.12");
         editor.IisFdtActiveX4_ActiveXMessage(1067, "Child3");

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Concurrent;
+using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using JaldeMex.DtmGuiLibrary;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -59,6 +61,21 @@ namespace DtmGuiLibrary.Tests
     public static void Pump()
     {
       Run(Application.DoEvents);
+    }
+
+    /// <summary>The one control of type T named name below control.</summary>
+    public static T Find<T>(Control control, string name) where T : Control
+    {
+      return (T)control.Controls.Find(name, true).Single();
+    }
+
+    /// <summary>The parameter data of the form control's parameter uniqueId; it must be there.</summary>
+    public static ParameterData Parameter(DtmFormControl control, string uniqueId)
+    {
+      ParameterData parameterData;
+      ErrorItem error = control.DataManager.GetParameterData(uniqueId, out parameterData);
+      Assert.True(error == null, uniqueId + ": " + error);
+      return parameterData;
     }
 
     public static string Data(string name)

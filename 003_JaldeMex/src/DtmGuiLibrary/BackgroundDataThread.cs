@@ -180,18 +180,11 @@ namespace JaldeMex.DtmGuiLibrary
                         {
                             main.ErrorManager.OutputError("Parameter upload and compare failed: " + peiBatch.Message);
                         }
-                        if (main.IsOnline)
+                        if (main.IsOnline && compareHandles.Count > 0)
                         {
-                            if (compareHandles.Count > 0)
-                            {
-                                // Both arrays are passed as null when nothing differs, never as
-                                // empty arrays.
-                                main.BackgroundFunctionFinished(fun, peiBatch, compareHandles.ToArray(), compareValues.ToArray());
-                            }
-                            else
-                            {
-                                main.BackgroundFunctionFinished(fun, peiBatch, null, null);
-                            }
+                            // Both arrays are passed as null when nothing differs or the device
+                            // went offline, never as empty arrays.
+                            main.BackgroundFunctionFinished(fun, peiBatch, compareHandles.ToArray(), compareValues.ToArray());
                         }
                         else
                         {
