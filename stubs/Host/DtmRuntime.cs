@@ -90,6 +90,9 @@ namespace StandInHost
       }
     }
 
+    /// <summary>When set, the device refuses a read or write of this parameter.</summary>
+    public int? FailingDeviceHandle { get; set; }
+
     #region IParameterInfo
 
     public int[] GetParameterHandleList()
@@ -259,6 +262,11 @@ namespace StandInHost
     {
       lock (device)
       {
+        if (parameterHandle == FailingDeviceHandle)
+        {
+          rawValue = null;
+          return new ErrorItem("The device refused parameter handle " + parameterHandle);
+        }
         if (!device.TryGetValue(parameterHandle, out rawValue))
         {
           return new ErrorItem("Unknown parameter handle " + parameterHandle);
@@ -272,6 +280,10 @@ namespace StandInHost
     {
       lock (device)
       {
+        if (parameterHandle == FailingDeviceHandle)
+        {
+          return new ErrorItem("The device refused parameter handle " + parameterHandle);
+        }
         if (!device.ContainsKey(parameterHandle))
         {
           return new ErrorItem("Unknown parameter handle " + parameterHandle);

@@ -152,6 +152,23 @@ namespace DtmGuiLibrary.Tests
     }
 
     [Fact]
+    public void ACorrectedEntryAfterARefusedOneIsValidAndTracked()
+    {
+      WithData((runtime, control) =>
+      {
+        // WORD, LWORD and STRING each take the text on their own path.
+        foreach (string[] entry in new[] { new[] { "P_Word", "65536", "5" }, new[] { "P_Lword", "18446744073709551616", "5" }, new[] { "P_Name", "Pump number 12345", "Pump 5" } })
+        {
+          ParameterData pd = Ui.Parameter(control, entry[0]);
+          Assert.NotNull(pd.SetControlString(entry[1]));
+          Assert.Null(pd.SetControlString(entry[2]));
+          Assert.Equal(ValueState.Valid, pd.ValueState);
+          Assert.Contains(pd, control.DataManager.GetChangedParameterData());
+        }
+      });
+    }
+
+    [Fact]
     public void UpdateParameterRawValuesTakesNewValuesAndRedrawsTheChangedOnes()
     {
       WithData((runtime, control) =>
@@ -210,6 +227,23 @@ namespace DtmGuiLibrary.Tests
 
         IParameterData none;
         Assert.NotNull(flags.GetSubParameterData("Missing", out none));
+      });
+    }
+
+    [Fact]
+    public void MembersFollowEachNewImageOfTheirStruct()
+    {
+      WithData((runtime, control) =>
+      {
+        ParameterData flags = Ui.Parameter(control, "P_Flags");
+        IParameterData alarm;
+        Assert.Null(flags.GetSubParameterData("Alarm", out alarm));
+        runtime.SetParameterValue(flags.ParameterHandle, new byte[] { 0x02 });
+        Assert.Null(((IDtmFormControlEvents)control).UpdateParameterRawValues(new[] { flags.ParameterHandle }));
+        Assert.Equal("True", alarm.GetControlString());
+        runtime.SetParameterValue(flags.ParameterHandle, new byte[] { 0x00 });
+        Assert.Null(((IDtmFormControlEvents)control).UpdateParameterRawValues(new[] { flags.ParameterHandle }));
+        Assert.Equal("False", alarm.GetControlString());
       });
     }
 

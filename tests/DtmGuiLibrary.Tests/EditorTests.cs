@@ -509,6 +509,35 @@ namespace DtmGuiLibrary.Tests
       });
     }
 
+    [Fact]
+    public void AFailedDeviceReadOrWriteGivesTheEditorBack()
+    {
+      Editor e = null;
+      try
+      {
+        Ui.Run(() =>
+        {
+          e = new Editor("P_Speed");
+          e.Runtime.FailingDeviceHandle = Speed;
+          e.Events.SetOnline(true);
+        });
+        WaitFor(() => e.Gui.panel3.Enabled && !e.Gui.IsInUploadAndCompare);
+        Ui.Run(() =>
+        {
+          Assert.Contains("Parameter upload and compare failed", e.Runtime.Errors.Last());
+          e.Type("P_Speed", "900");
+          Assert.True(e.Gui.ApplyChanges());
+          Assert.False(e.Gui.panel3.Enabled);
+        });
+        WaitFor(() => e.Gui.panel3.Enabled && e.Button("buttonOK").Enabled);
+        Ui.Run(() => Assert.Contains("Parameter download failed", e.Runtime.Errors.Last()));
+      }
+      finally
+      {
+        Ui.Run(() => e.Dispose());
+      }
+    }
+
     #endregion
 
     #region User jobs: the text field and the dialogs
@@ -553,6 +582,40 @@ namespace DtmGuiLibrary.Tests
 
           Assert.False(box.ReadOnly);
           Assert.True(Ui.Find<TextBox>(e.Field("P_Temp"), "txtValue").ReadOnly);
+        }
+      });
+    }
+
+    [Fact]
+    public void TextfieldShowsACorrectedValueAfterARefusedOne()
+    {
+      Ui.Run(() =>
+      {
+        using (Editor e = new Editor("P_Sint"))
+        {
+          e.Type("P_Sint", "1x");
+          e.Type("P_Sint", "5");
+          Assert.Equal(ControlState.IdOk, e.Field("P_Sint").GetControlState());
+          Assert.Equal("5", e.Shown("P_Sint"));
+        }
+      });
+    }
+
+    [Fact]
+    public void InfoAndResetOfABitStringShowItsLastValue()
+    {
+      Ui.Run(() =>
+      {
+        using (Editor e = new Editor("P_Bits"))
+        {
+          DtmTextfield field = e.Field("P_Bits");
+          Assert.Null(field.GetParameterData().SetControlString("4095"));
+          e.Gui.SetPrivateDialogsAllowed(false);
+          ClickInfo(field);
+          Assert.Contains(" LastValue=0", e.Runtime.Errors.Last());
+          field.Controls["picState"].ContextMenuStrip.Items["mnuReset"].PerformClick();
+          Assert.Equal("0", e.Shown("P_Bits"));
+          Assert.Equal(new byte[2], field.GetParameterData().GetRawValue());
         }
       });
     }

@@ -763,7 +763,7 @@ namespace JaldeMex.DtmGuiLibrary
             if (error == null)
             {
               // Comparison data is dropped when upload and compare was switched off while the job
-              // ran. On error the form is not re-enabled by this method.
+              // ran.
               if ((handles != null) && (!PreventFromUploadAndCompare))
               {
                 uploadAndCompareDecision.PutCompareData(DataManager, handles, values);
@@ -793,6 +793,11 @@ namespace JaldeMex.DtmGuiLibrary
               DownloadFinished();
             }
             break;
+        }
+        // A failed device read or write gives the form back too.
+        if (error != null)
+        {
+          EnableDtmFormControl(_userLevelEnabled);
         }
       }
     }

@@ -255,13 +255,11 @@ namespace JaldeMex.DtmGuiLibrary
                 return;
             }
             // The text is committed when focus leaves. e.Cancel is never set, so an invalid entry
-            // only changes controlState and does not hold focus.
+            // only changes controlState and does not hold focus. The state is IdOk while the text is
+            // committed, so the redraw of a stored value shows the value.
+            controlState = ControlState.IdOk;
             ErrorItem error = parameterData.SetControlString(txtValue.Text);
-            if (error == null)
-            {
-                controlState = ControlState.IdOk;
-            }
-            else
+            if (error != null)
             {
                 controlState = ControlState.DatatypeDoesNotFit;
             }

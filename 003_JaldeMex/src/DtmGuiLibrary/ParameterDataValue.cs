@@ -172,8 +172,9 @@ namespace JaldeMex.DtmGuiLibrary
             {
                 // The value is compared against the buffer, not the current edited value. A raw
                 // value equal to the last applied value therefore does nothing, even if an
-                // unapplied edit is pending.
-                if (IsDifferent(parameterValueBuffer, rawValue)){
+                // unapplied edit is pending. A struct member (avoidBufferUpdate) follows the value
+                // image, so it is compared against its current value.
+                if (IsDifferent(avoidBufferUpdate ? parameterValue : parameterValueBuffer, rawValue)){
                     isChanged = true;
                     parentParameterData.SetStatesOverride(null);
 
@@ -401,6 +402,7 @@ namespace JaldeMex.DtmGuiLibrary
 
             if (errorItemTemp == null)
             {
+                valueStateTemp = ValueState.Valid;
                 isChangedForApply = IsDifferent(parameterValueBuffer, rawValue);
                 if (isChangedForApply)
                 {
@@ -502,6 +504,7 @@ namespace JaldeMex.DtmGuiLibrary
 
             if (errorItemTemp == null)
             {
+                valueStateTemp = ValueState.Valid;
                 isChangedForApply = IsDifferent(parameterValueBuffer, rawValue);
                 if (isChangedForApply)
                 {
@@ -548,6 +551,7 @@ namespace JaldeMex.DtmGuiLibrary
 
             if (errorItemTemp == null)
             {
+                valueStateTemp = ValueState.Valid;
                 isChangedForApply = IsDifferent(parameterValueBuffer, rawValue);
                 if (isChangedForApply)
                 {

@@ -112,19 +112,32 @@ namespace JaldeMex.DtmGuiLibrary
         /// <returns>The text of the parameter value for a control</returns>
         public override string GetControlString()
         {
+            return GetControlString(parameterValue);
+        }
+
+        /// <summary>
+        /// Shows the buffered last value in the form of GetControlString.
+        /// </summary>
+        public override string GetLastValueString()
+        {
+            return GetControlString(parameterValueBuffer);
+        }
+
+        private string GetControlString(object value)
+        {
             ulong number = 0;
 
             if (isByte)
             {
                 // In single-byte mode the displayed number is the byte itself, from 0 to 255.
-                number = (byte)parameterValue;
+                number = (byte)value;
             }
             else
             {
                 int bitSize = parameterData.Dtd.BitSize;
 
                 // the byte array
-                byte[] byteArray = (byte[])parameterValue;
+                byte[] byteArray = (byte[])value;
 
                 ulong factor = 1;
 
