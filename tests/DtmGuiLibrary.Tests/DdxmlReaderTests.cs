@@ -66,11 +66,26 @@ namespace DtmGuiLibrary.Tests
       DDXML_Object xo = new DDXML_Object(Ui.Data("Combination.xml"));
       Assert.Null(xo.error);
       DdxmlTree assembly = Assert.Single(xo.ObjectTree.Assembly);
-      Assert.Equal(Ui.Data("ModuleA.xml"), Assert.Single(assembly.IoBase).FullName);
+      Assert.Equal(Ui.Data("ModuleA.xml"), assembly.IoBase[0].FullName);
+      Assert.Equal("ModuleD.xml", assembly.IoBase[1].Name);
+      // The extension belongs to the assembly: read once, not once per IO-Base module.
       Assert.Equal("ModuleC.xml", Assert.Single(assembly.Extension).Name);
       Assert.Equal("ModuleB.xml", Assert.Single(assembly.Communication).Name);
-      Assert.Equal(new[] { "P_ModuleA_1", "P_ModuleA_2", "P_ModuleC_1", "P_ModuleC_2", "P_ModuleB_1", "P_ModuleB_2" },
+      Assert.Equal(new[] { "P_ModuleA_1", "P_ModuleA_2", "P_ModuleD_1", "P_ModuleC_1", "P_ModuleC_2", "P_ModuleB_1", "P_ModuleB_2" },
         xo.allparam.ConvertAll(p => p.param.uniqueID).ToArray());
+    }
+
+    [Fact]
+    public void DatatypesOfEachModuleAreFoundWhicheverWasAskedFirst()
+    {
+      DirectDesignInformation design = new DirectDesignInformation(Ui.Data("Combination.xml"));
+      DatatypeDescriptor dd;
+      Assert.Null(design.GetParameterComplexDatatype(Handle(design, "P_ModuleA_1"), out dd));
+      Assert.Equal("UINT", dd.datatypeID);
+      // A member of a struct of module C.
+      Assert.Null(design.GetParameterComplexDatatype(Handle(design, "P_ModuleC_2"), out dd));
+      Assert.Equal("BOOL", dd.datatypeID);
+      Assert.Equal(1, dd.MemberRefBitOffset);
     }
 
     [Fact]

@@ -30,6 +30,7 @@ namespace DDXML_V39 {
         }
 
         private Dictionary<string, object> datatypeDictionaryBasic; // Temporary dictionary containing all datatype that matters. Basically the one into dataTypeList.
+        private ApplicationProcess datatypeDictionaryBody; // The body datatypeDictionaryBasic was made from.
 
         // Simple constructor to read only one ddxml file.
         /// <summary>
@@ -154,21 +155,18 @@ namespace DDXML_V39 {
                                 {
                                     var subfile = System.IO.Path.Combine(ddxmlPath, module.file); // file is reserved
                                     getDDXML(subfile, sub, module.file, DdxmlFileTypes.IoBase); // Call DDXML reading for IO-Base modules.
+                                }
 
-                                    // The extension loop sits inside the module loop, so all
-                                    // extension files are read once for every IO-Base module. With
-                                    // two modules and three extensions, six extension nodes are
-                                    // added.
-                                    var ext = item.IOBase.IOExtension; // Add IO-Base extension modules to DDXML tree
-                                    if (ext != null)
+                                // The extension modules belong to the assembly and are read once.
+                                var ext = item.IOBase.IOExtension; // Add IO-Base extension modules to DDXML tree
+                                if (ext != null)
+                                {
+                                    foreach (var extitem in ext)
                                     {
-                                        foreach (var extitem in ext)
+                                        foreach (var extmodule in extitem.module)
                                         {
-                                            foreach (var extmodule in extitem.module)
-                                            {
-                                                var extsubfile = System.IO.Path.Combine(ddxmlPath, extmodule.file); // file is reserved
-                                                getDDXML(extsubfile, sub, extmodule.file, DdxmlFileTypes.Extension); // Call DDXML reading for IO-Base modules.
-                                            }
+                                            var extsubfile = System.IO.Path.Combine(ddxmlPath, extmodule.file); // file is reserved
+                                            getDDXML(extsubfile, sub, extmodule.file, DdxmlFileTypes.Extension); // Call DDXML reading for IO-Base modules.
                                         }
                                     }
                                 }
@@ -381,11 +379,11 @@ namespace DDXML_V39 {
             // used.
             ApplicationProcess body = pex.body.ApplicationProcess[0];
 
-            // The dictionary is built once, on the first call, from that body. Later calls reuse
-            // it even if pex belongs to a different body.
-            if (datatypeDictionaryBasic == null)
+            // The dictionary belongs to that body: it is made again when pex is of another body.
+            if (datatypeDictionaryBody != body)
             {
                 MakeDatatypeDictionaryBasic(body); // Make datatype dictionary.
+                datatypeDictionaryBody = body;
             }
 
             string functionIDRef = pex.param.variableRef[0].instanceIDRef[0].uniqueIDRef; // Search the function ID.
