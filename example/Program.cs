@@ -28,6 +28,9 @@ namespace Example
       else
         editor = new ModbusTCP(runtime);
 
+      // The DTM tells the editor it shows of each change to its data set.
+      runtime.UserInterface = editor;
+
       Form form = new Form();
       form.Text = "Modbus TCP";
       form.Size = new System.Drawing.Size(800, 600);

@@ -86,10 +86,11 @@ namespace ModbusCommDTM
         //********************************************************************************
         /// <summary>
         /// Adds or refreshes the device's row from the channel. An edited address not applied yet
-        /// stays shown.
+        /// stays shown. The channel is asked first, so an id it does not know adds no row.
         /// </summary>
         private void ShowEntry(string childDtmId)
         {
+            string name = channel.GetChildDeviceName(childDtmId);
             ListViewItem item = listViewAddresses.Items[childDtmId];
             if (item == null)
             {
@@ -100,7 +101,7 @@ namespace ModbusCommDTM
                 item.Text = (string)changedEntries[childDtmId];
             else
                 item.Text = channel.GetChildDeviceAddress(childDtmId);
-            item.SubItems[1].Text = channel.GetChildDeviceName(childDtmId);
+            item.SubItems[1].Text = name;
         }
 
         //********************************************************************************

@@ -77,6 +77,9 @@ namespace ModbusCommDTM
         //********************************************************************************
         private void ShowEntry(string childDtmId)
         {
+            // The channel is asked first, so an id it does not know adds no row.
+            string name = channel.GetChildDeviceName(childDtmId);
+            string address = channel.GetChildDeviceAddress(childDtmId);
             ListViewItem item = listViewEntries.Items[childDtmId];
             if (item == null)
             {
@@ -84,8 +87,8 @@ namespace ModbusCommDTM
                 item.SubItems.Add(string.Empty);
                 item.SubItems.Add(string.Empty);
             }
-            item.SubItems[1].Text = channel.GetChildDeviceName(childDtmId);
-            item.SubItems[2].Text = channel.GetChildDeviceAddress(childDtmId);
+            item.SubItems[1].Text = name;
+            item.SubItems[2].Text = address;
         }
 
         #region Designer code

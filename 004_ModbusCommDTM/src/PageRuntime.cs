@@ -39,18 +39,20 @@ namespace ModbusCommDTM
         //********************************************************************************
         /// <summary>
         /// Shows the device's connection count as the channel gives it now; a device not listed
-        /// yet gets its row.
+        /// yet gets its row. The channel is asked first, so an id it does not know adds no row.
         /// </summary>
         public void UpdateConnectionCounter(string childDtmId)
         {
+            string name = channel.GetChildDeviceName(childDtmId);
+            int count = channel.GetChildDeviceConnectionCount(childDtmId);
             ListViewItem item = listViewConnections.Items[childDtmId];
             if (item == null)
             {
                 item = listViewConnections.Items.Add(childDtmId, string.Empty, -1);
                 item.SubItems.Add(string.Empty);
             }
-            item.Text = channel.GetChildDeviceName(childDtmId);
-            item.SubItems[1].Text = channel.GetChildDeviceConnectionCount(childDtmId).ToString();
+            item.Text = name;
+            item.SubItems[1].Text = count.ToString();
         }
 
         //********************************************************************************

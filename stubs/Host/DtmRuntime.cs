@@ -1,7 +1,8 @@
 // Stand-in for the DTM business object: the IRuntime that a DTM hands to its user interface.
 // No DTM exists here. It serves the parameters of a device description file through the
 // library's DirectDesignInformation, keeps the data set and the device as two value stores and
-// records what the user interface asks of its host.
+// records what the user interface asks of its host. As a DTM does, it tells the user interface it
+// shows (handed to it by whoever does the host's part) of each change to its data set.
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -89,6 +90,9 @@ namespace StandInHost
         device[parameterHandle] = rawValue;
       }
     }
+
+    /// <summary>The user interface the DTM shows; it is told of each change to the data set.</summary>
+    public IDtmFormControlEvents UserInterface { get; set; }
 
     /// <summary>When set, the device refuses a read or write of this parameter.</summary>
     public int? FailingDeviceHandle { get; set; }
@@ -230,6 +234,10 @@ namespace StandInHost
         return new ErrorItem("Unknown parameter handle " + parameterHandle);
       }
       dataSet[parameterHandle] = Copy(rawValue);
+      if (UserInterface != null && Array.IndexOf(UserInterface.GetGuiParameterHandles() ?? new int[0], parameterHandle) >= 0)
+      {
+        UserInterface.UpdateParameterRawValues(new[] { parameterHandle });
+      }
       return null;
     }
 

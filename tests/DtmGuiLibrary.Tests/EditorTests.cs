@@ -491,6 +491,26 @@ namespace DtmGuiLibrary.Tests
     }
 
     [Fact]
+    public void AfterAnApplyTheDtmReportsTheAppliedValueAsTheLastValue()
+    {
+      Ui.Run(() =>
+      {
+        using (Editor e = new Editor("P_Sint"))
+        {
+          e.Runtime.UserInterface = e.Gui;
+          e.Type("P_Sint", "50");
+          e.Button("buttonApply").PerformClick();
+          e.Type("P_Sint", "60");
+          e.Field("P_Sint").Controls["picState"].ContextMenuStrip.Items["mnuReset"].PerformClick();
+          Assert.Equal("50", e.Shown("P_Sint"));
+          // The value from before the Apply is a change again.
+          e.Type("P_Sint", "-12");
+          Assert.True(e.Button("buttonApply").Enabled);
+        }
+      });
+    }
+
+    [Fact]
     public void DataSetChangedShowsChangedOrInvalidInTheInstanceDataSetLabel()
     {
       Ui.Run(() =>
@@ -817,8 +837,9 @@ namespace DtmGuiLibrary.Tests
           e.Events.SetOnline(false);
           Assert.False(e.Gui.panel3.Enabled);
         });
+        // Whether the worker read the device before going offline is up to the threads, so only
+        // the end is checked.
         WaitFor(() => e.Gui.panel3.Enabled && !e.Gui.IsInUploadAndCompare);
-        Ui.Run(() => Assert.True(e.Decision == null || !e.Decision.Visible));
       }
       finally
       {

@@ -32,6 +32,7 @@ namespace DtmGuiLibrary.Tests
         using (Form form = new Form())
         using (T editor = create(runtime))
         {
+          runtime.UserInterface = editor;
           editor.Dock = DockStyle.Fill;
           form.Controls.Add(editor);
           editor.DtmInitBeforeReturn();
@@ -228,6 +229,18 @@ namespace DtmGuiLibrary.Tests
     }
 
     [Fact]
+    public void MessagesForAChildDeviceTheChannelDoesNotKnowChangeNoList()
+    {
+      WithModbusTCP((runtime, editor) =>
+      {
+        editor.IisFdtActiveX4_ActiveXMessage(1066, "Child9");
+        editor.IisFdtActiveX4_ActiveXMessage(1069, "Child9");
+        Assert.Equal(new[] { "192.168.1.10|Device 1", "192.168.1.11|Device 2" }, Rows(editor, "listViewAddresses"));
+        Assert.Equal(new[] { "Device 1|1", "Device 2|0" }, Rows(editor, "listViewConnections"));
+      });
+    }
+
+    [Fact]
     public void ValidationPageFollowsTheMessagesOnlyWhileItsTabIsShownAndReloadsWhenShown()
     {
       WithModbusTCP((runtime, editor) =>
@@ -269,6 +282,21 @@ namespace DtmGuiLibrary.Tests
         ((IDtmFormControlEvents)editor).SetOnline(false);
         Assert.False(Field(editor, "dtmTextfieldTimeout").ReadOnly);
         Assert.False(Field(editor, "dtmTextfieldRetryNb").ReadOnly);
+      });
+    }
+
+    [Fact]
+    public void GoingOnlineAfterAnApplyPutsTheTimeoutBackToTheAppliedValue()
+    {
+      WithModbusTCP((runtime, editor) =>
+      {
+        ParameterData timeout = Ui.Parameter(editor, "P_Timeout_ID_Id");
+        timeout.SetControlString("2500");
+        Assert.True(editor.ApplyChanges());
+        timeout.SetControlString("3000");
+        ((IDtmFormControlEvents)editor).SetOnline(true);
+        Assert.Equal("2500", timeout.GetControlString());
+        ((IDtmFormControlEvents)editor).SetOnline(false);
       });
     }
 
