@@ -229,24 +229,32 @@ namespace StandInHost
 
     public ErrorItem SetParameterValue(int parameterHandle, object rawValue)
     {
-      if (!dataSet.ContainsKey(parameterHandle))
-      {
-        return new ErrorItem("Unknown parameter handle " + parameterHandle);
-      }
-      dataSet[parameterHandle] = Copy(rawValue);
-      if (UserInterface != null && Array.IndexOf(UserInterface.GetGuiParameterHandles() ?? new int[0], parameterHandle) >= 0)
-      {
-        UserInterface.UpdateParameterRawValues(new[] { parameterHandle });
-      }
-      return null;
+      return SetParameterValues(new[] { parameterHandle }, new[] { rawValue });
     }
 
+    /// <summary>Stores the values, then tells the user interface once of those it shows.</summary>
     public ErrorItem SetParameterValues(int[] parameterHandles, object[] rawValues)
     {
       ErrorItem error = null;
       for (int i = 0; i < parameterHandles.Length; i++)
       {
-        error += SetParameterValue(parameterHandles[i], rawValues[i]);
+        if (dataSet.ContainsKey(parameterHandles[i]))
+        {
+          dataSet[parameterHandles[i]] = Copy(rawValues[i]);
+        }
+        else
+        {
+          error += new ErrorItem("Unknown parameter handle " + parameterHandles[i]);
+        }
+      }
+      if (UserInterface != null)
+      {
+        int[] shown = UserInterface.GetGuiParameterHandles() ?? new int[0];
+        int[] changed = Array.FindAll(parameterHandles, handle => Array.IndexOf(shown, handle) >= 0);
+        if (changed.Length > 0)
+        {
+          UserInterface.UpdateParameterRawValues(changed);
+        }
       }
       return error;
     }
