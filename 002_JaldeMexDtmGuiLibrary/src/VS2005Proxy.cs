@@ -109,10 +109,10 @@ namespace JaldeMex.DtmGuiLibrary
                             {
                                 // The folder name is compared without regard to case. The file
                                 // name below must match exactly, so a project named Pump needs
-                                // Pump.xml.
+                                // Pump.xml, and one named My.Pump needs My.Pump.xml.
                                 if (item.Name.ToLower().Equals("dd files"))
                                 {
-                                    string ddFile = Path.ChangeExtension(project.Name, "xml");
+                                    string ddFile = project.Name + ".xml";
                                     //
                                     // Search for file labeled with the project's name and XML extension
 
@@ -307,6 +307,7 @@ namespace JaldeMex.DtmGuiLibrary
                         if (t.Name == control)
                         {
                             t.Delete();
+                            j--;
                         }
                     }
                 }
@@ -358,6 +359,7 @@ namespace JaldeMex.DtmGuiLibrary
                 if (controls.Contains(t.Name))
                 {
                     t.Delete();
+                    j--;
                 }
                 else
                 {
@@ -422,6 +424,7 @@ namespace JaldeMex.DtmGuiLibrary
                     if (t.Name == control)
                     {
                         t.Delete();
+                        j--;
                     }
                 }
             }
@@ -509,7 +512,7 @@ namespace JaldeMex.DtmGuiLibrary
 
                                 curMoniker.GetDisplayName(bindCtx, null, out name);
 
-                                if (name.IndexOf(targetName) != -1)
+                                if (name.EndsWith(targetName))
                                 {
                                     object tempObject;
                                     rot.GetObject(curMoniker, out tempObject);
