@@ -208,6 +208,16 @@ namespace DtmGuiLibrary.Tests
         Assert.Equal("False", alarm.GetControlString());
         Assert.Equal("0", pattern.GetControlString());
 
+        // Checked input of a member marks its struct as changed.
+        bool changed;
+        ValueState state;
+        Assert.Null(alarm.CheckUserInput("true", out changed, out state));
+        Assert.Equal(new[] { flags }, control.DataManager.GetChangedParameterData());
+        // Pattern has 6 bits and is held as one byte: 64 and a byte array do not fit.
+        Assert.Equal("The text \"64\" does not fit into the datatype BITSTRING [6].", Message(pattern.SetControlString("64")));
+        Assert.NotNull(((ParameterData)pattern).SetRawValue(new byte[] { 1 }, out changed));
+        Assert.Equal("0", pattern.GetControlString());
+
         // Alarm is bit 1; Pattern fills bits 2..7, its highest bit first.
         Assert.Null(alarm.SetControlString("true"));
         Assert.Null(pattern.SetControlString("5"));
@@ -298,6 +308,7 @@ namespace DtmGuiLibrary.Tests
     [InlineData("P_Name", "Pump number 12345", "The text \"Pump number 12345\" is too long for the datatype STRING (16 bytes).")]
     [InlineData("P_Wstring", "Grüße an!", "The text \"Grüße an!\" is too long for the datatype WSTRING (8 bytes).")]
     [InlineData("P_Char", "AB", "Exactly one character is allowed.")]
+    [InlineData("P_Char", "é", "The text \"é\" does not fit into the datatype CHAR.")]
     [InlineData("P_Enable", "yes", "The passed value is inappropriate to the datatype of the parameter value.")]
     public void TextThatDoesNotFitTheTypeIsRefused(string uniqueId, string text, string message)
     {

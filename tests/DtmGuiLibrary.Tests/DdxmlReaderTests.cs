@@ -261,6 +261,9 @@ namespace DtmGuiLibrary.Tests
       Assert.Null(design.GetNestedComplexDatatype(flags, "T_Flags", out first));
       Assert.Null(design.GetNestedComplexDatatype(flags, "T_Flags", out second));
       Assert.Same(first, second);
+      // An id the file does not define is reported.
+      Assert.NotNull(design.GetNestedComplexDatatype(flags, "T_Missing", out second));
+      Assert.Null(second);
     }
 
     [Fact]
@@ -275,6 +278,24 @@ namespace DtmGuiLibrary.Tests
       Assert.Equal("BITSTRING", dd.datatypeID);
       Assert.Equal(6, dd.BitSize);
       Assert.Equal(2, dd.MemberRefBitOffset);
+
+      // A member of the enum type that P_Mode has: each parameter keeps its own offset.
+      string file = Path.GetTempFileName();
+      File.WriteAllText(file, File.ReadAllText(Ui.Data("Device.xml")).Replace("Muster</label>\n            <BITSTRING/>", "Muster</label>\n            <dataTypeIDRef uniqueIDRef=\"T_Mode\"/>"));
+      try
+      {
+        design = new DirectDesignInformation(file);
+        Assert.Null(design.GetParameterComplexDatatype(Handle(design, "P_Pattern"), out dd));
+        DatatypeDescriptor mode;
+        Assert.Null(design.GetParameterComplexDatatype(Handle(design, "P_Mode"), out mode));
+        // V_Mode follows V_Speed, V_Name and V_Enable: 16 + 128 + 1 bits.
+        Assert.Equal(145, mode.MemberRefBitOffset);
+        Assert.Equal(2, dd.MemberRefBitOffset);
+      }
+      finally
+      {
+        File.Delete(file);
+      }
     }
 
     [Fact]

@@ -137,6 +137,23 @@ namespace DtmGuiLibrary.Tests
       }
     }
 
+    /// <summary>Counts the background functions started; each holds its worker for 100 ms.</summary>
+    private class CountingControl : DtmFormControl
+    {
+      public CountingControl(IRuntime runtime) : base(runtime) { }
+
+      public int Started;
+
+      public override void CommunicationActivityChanged(bool communicating)
+      {
+        if (communicating)
+        {
+          Interlocked.Increment(ref Started);
+          Thread.Sleep(100);
+        }
+      }
+    }
+
     /// <summary>What the Properties window hands to a property editor: the control being edited.</summary>
     private sealed class EditContext : ITypeDescriptorContext
     {
@@ -448,6 +465,9 @@ namespace DtmGuiLibrary.Tests
           Assert.Equal("Values from data set", e.Status("toolStripStatusLabelDataSource").Text);
           Assert.Equal("Apply", e.Button("buttonApply").Text);
           Assert.Equal("760", e.Shown("P_Speed"));
+          // A neutral culture is kept as its specific culture.
+          e.Gui.SetLanguage("de");
+          Assert.Equal("de-DE", GlobalData.ContainerCulture.Name);
         }
       });
     }
@@ -706,6 +726,8 @@ namespace DtmGuiLibrary.Tests
             Ui.Find<Button>(d, "btnOk").PerformClick();
           });
           Assert.Equal("P_Temp", editor.EditValue(new EditContext(field), null, field.ParameterId));
+          // Several controls selected: no dialog, the identifier is kept.
+          Assert.Equal("P_Temp", editor.EditValue(new EditContext(new object[] { field, field }), null, "P_Temp"));
         }
       });
     }
@@ -743,6 +765,33 @@ namespace DtmGuiLibrary.Tests
       {
         Ui.Run(() => e.Dispose());
       }
+    }
+
+    [Fact]
+    public void StopWaitsForAWorkerStartedAgainSoTheNextStartRunsAlone()
+    {
+      Ui.Run(() =>
+      {
+        using (CountingControl control = new CountingControl(new DtmRuntime(Ui.Data("Device.xml"))))
+        {
+          BackgroundDataThread worker = new BackgroundDataThread(control);
+          worker.Start();
+          worker.Stop();
+          worker.Start();
+          Thread.Sleep(30);
+          worker.Stop();
+          worker.Start();
+          worker.StartDownload(new System.Collections.Generic.List<ParameterData>());
+          Stopwatch watch = Stopwatch.StartNew();
+          while (worker.CurrentWorkerFunction != BackgroundDataThread.WorkerFunction.None && watch.Elapsed < TimeSpan.FromSeconds(10))
+          {
+            Thread.Sleep(10);
+          }
+          Thread.Sleep(50);
+          worker.Stop();
+          Assert.Equal(1, control.Started);
+        }
+      });
     }
 
     [Fact]

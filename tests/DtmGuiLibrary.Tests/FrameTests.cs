@@ -244,6 +244,8 @@ namespace DtmGuiLibrary.Tests
         Assert.Equal("OK", ok.Text);
         Assert.Equal("Offline", connection.Text);
         Assert.True(recorder.Events.Count > 1);
+        // A status state that holds no status yet lists none.
+        Assert.Empty(new JaldeMex.Gardera.ZallanexInterfaceHelper.sepiStatusState().GetSepiStatus());
       });
     }
   }

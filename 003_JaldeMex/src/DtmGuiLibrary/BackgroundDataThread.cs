@@ -31,7 +31,7 @@ namespace JaldeMex.DtmGuiLibrary
         /// </summary>
         private bool stopThread = false;
         /// <summary>
-        /// Set only by the worker after it leaves the loop. Stop waits on this flag.
+        /// Set by the worker after it leaves the loop and cleared by Start. Stop waits on this flag.
         /// </summary>
         private bool stopped = false;
 
@@ -286,10 +286,12 @@ namespace JaldeMex.DtmGuiLibrary
         /// </summary>
         public void Start()
         {
-            // A second call while running does nothing. After Stop, a new thread is created.
+            // A second call while running does nothing. After Stop, a new thread is created, and
+            // the next Stop waits for it.
             if (t == null || stopThread)
             {
                 stopThread = false;
+                stopped = false;
                 t = new Thread(new ThreadStart(WorkerThread));
                 t.IsBackground = true;
                 t.Start();

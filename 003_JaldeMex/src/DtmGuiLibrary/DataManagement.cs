@@ -135,17 +135,20 @@ namespace JaldeMex.DtmGuiLibrary
             string[] param;
             foreach (string gr in groups)
             {
-              // errorItem is overwritten for every group, so only the result for the last group
-              // decides IsObjectOk.
-              errorItem = iPgi.GetKindOfAccess(gr, out kindOfAccess);
-              if (errorItem == null)
+              // The first failing group keeps its error in errorItem, so it decides IsObjectOk.
+              ErrorItem groupError = iPgi.GetKindOfAccess(gr, out kindOfAccess);
+              if (groupError == null)
               {
                 if (kindOfAccess == "VarTypeStatus")
                 {
-                  iPgi.GetParameterList(gr, out param);
-                  _varTypeStatusParameters.AddRange(param);
+                  // A group without parameters gives a null list.
+                  groupError = iPgi.GetParameterList(gr, out param);
+                  if (param != null)
+                    _varTypeStatusParameters.AddRange(param);
                 }
               }
+              if (errorItem == null)
+                errorItem = groupError;
             }
           }
         }
@@ -636,8 +639,9 @@ namespace JaldeMex.DtmGuiLibrary
     #region helper functions static
     /// <summary>
     /// Text starting with "0x" is read as hex, any other leading 0 as octal, and the rest as
-    /// decimal: "0x1F" gives 31, "017" gives 15, "17" gives 17. Hex is taken as the bit pattern, so
-    /// "0xFFFF" gives -1. Null, empty, malformed or overflowing input such as "40000" gives 0.
+    /// decimal: "0x1F" gives 31, "017" gives 15, "17" gives 17, " 17 " too. Hex is taken as the bit
+    /// pattern, so "0xFFFF" gives -1. Null, empty, malformed or overflowing input such as "40000"
+    /// gives 0.
     /// </summary>
     public static Int16 Int16_Parse(string propertyValue)
     {
@@ -653,11 +657,11 @@ namespace JaldeMex.DtmGuiLibrary
           // also counts as hex.
           if (propertyValue2[0] == '0')
             if (propertyValue2[1] == 'x')
-              value = Convert.ToInt16(propertyValue.Substring(2), 0x10);
+              value = Convert.ToInt16(propertyValue2.Substring(2), 0x10);
             else
-              value = Convert.ToInt16(propertyValue.Substring(1), 8);
+              value = Convert.ToInt16(propertyValue2.Substring(1), 8);
           else
-            value = Convert.ToInt16(propertyValue, 10);
+            value = Convert.ToInt16(propertyValue2, 10);
         }
         catch
         {
@@ -680,11 +684,11 @@ namespace JaldeMex.DtmGuiLibrary
           string propertyValue2 = propertyValue.Trim().ToLower();
           if (propertyValue2[0] == '0')
             if (propertyValue2[1] == 'x')
-              value = Convert.ToSByte(propertyValue.Substring(2), 0x10);
+              value = Convert.ToSByte(propertyValue2.Substring(2), 0x10);
             else
-              value = Convert.ToSByte(propertyValue.Substring(1), 8);
+              value = Convert.ToSByte(propertyValue2.Substring(1), 8);
           else
-            value = Convert.ToSByte(propertyValue, 10);
+            value = Convert.ToSByte(propertyValue2, 10);
         }
         catch
         {
@@ -707,11 +711,11 @@ namespace JaldeMex.DtmGuiLibrary
           string propertyValue2 = propertyValue.Trim().ToLower();
           if (propertyValue2[0] == '0')
             if (propertyValue2[1] == 'x')
-              value = Convert.ToInt32(propertyValue.Substring(2), 0x10);
+              value = Convert.ToInt32(propertyValue2.Substring(2), 0x10);
             else
-              value = Convert.ToInt32(propertyValue.Substring(1), 8);
+              value = Convert.ToInt32(propertyValue2.Substring(1), 8);
           else
-            value = Convert.ToInt32(propertyValue, 10);
+            value = Convert.ToInt32(propertyValue2, 10);
         }
         catch
         {
@@ -734,11 +738,11 @@ namespace JaldeMex.DtmGuiLibrary
           string propertyValue2 = propertyValue.Trim().ToLower();
           if (propertyValue2[0] == '0')
             if (propertyValue2[1] == 'x')
-              value = Convert.ToInt64(propertyValue.Substring(2), 0x10);
+              value = Convert.ToInt64(propertyValue2.Substring(2), 0x10);
             else
-              value = Convert.ToInt64(propertyValue.Substring(1), 8);
+              value = Convert.ToInt64(propertyValue2.Substring(1), 8);
           else
-            value = Convert.ToInt64(propertyValue, 10);
+            value = Convert.ToInt64(propertyValue2, 10);
         }
         catch
         {
@@ -761,11 +765,11 @@ namespace JaldeMex.DtmGuiLibrary
           string propertyValue2 = propertyValue.Trim().ToLower();
           if (propertyValue2[0] == '0')
             if (propertyValue2[1] == 'x')
-              value = Convert.ToByte(propertyValue.Substring(2), 0x10);
+              value = Convert.ToByte(propertyValue2.Substring(2), 0x10);
             else
-              value = Convert.ToByte(propertyValue.Substring(1), 8);
+              value = Convert.ToByte(propertyValue2.Substring(1), 8);
           else
-            value = Convert.ToByte(propertyValue, 10);
+            value = Convert.ToByte(propertyValue2, 10);
         }
         catch
         {
@@ -788,11 +792,11 @@ namespace JaldeMex.DtmGuiLibrary
           string propertyValue2 = propertyValue.Trim().ToLower();
           if (propertyValue2[0] == '0')
             if (propertyValue2[1] == 'x')
-              value = Convert.ToUInt16(propertyValue.Substring(2), 0x10);
+              value = Convert.ToUInt16(propertyValue2.Substring(2), 0x10);
             else
-              value = Convert.ToUInt16(propertyValue.Substring(1), 8);
+              value = Convert.ToUInt16(propertyValue2.Substring(1), 8);
           else
-            value = Convert.ToUInt16(propertyValue, 10);
+            value = Convert.ToUInt16(propertyValue2, 10);
         }
         catch
         {
@@ -815,11 +819,11 @@ namespace JaldeMex.DtmGuiLibrary
           string propertyValue2 = propertyValue.Trim().ToLower();
           if (propertyValue2[0] == '0')
             if (propertyValue2[1] == 'x')
-              value = Convert.ToUInt32(propertyValue.Substring(2), 0x10);
+              value = Convert.ToUInt32(propertyValue2.Substring(2), 0x10);
             else
-              value = Convert.ToUInt32(propertyValue.Substring(1), 8);
+              value = Convert.ToUInt32(propertyValue2.Substring(1), 8);
           else
-            value = Convert.ToUInt32(propertyValue, 10);
+            value = Convert.ToUInt32(propertyValue2, 10);
         }
         catch
         {
@@ -842,11 +846,11 @@ namespace JaldeMex.DtmGuiLibrary
           string propertyValue2 = propertyValue.Trim().ToLower();
           if (propertyValue2[0] == '0')
             if (propertyValue2[1] == 'x')
-              value = Convert.ToUInt64(propertyValue.Substring(2), 0x10);
+              value = Convert.ToUInt64(propertyValue2.Substring(2), 0x10);
             else
-              value = Convert.ToUInt64(propertyValue.Substring(1), 8);
+              value = Convert.ToUInt64(propertyValue2.Substring(1), 8);
           else
-            value = Convert.ToUInt64(propertyValue, 10);
+            value = Convert.ToUInt64(propertyValue2, 10);
         }
         catch
         {

@@ -31,6 +31,12 @@ namespace JaldeMex.DtmGuiLibrary
       set { memberRefBitOffset = value; }
     }
 
+    /// <summary>A copy of the descriptor, for a parameter that refers to a struct member.</summary>
+    internal DatatypeDescriptor Copy()
+    {
+      return (DatatypeDescriptor)MemberwiseClone();
+    }
+
     /// <summary>
     /// Appends the XML that describes the datatype: for a member its element, named name; with
     /// name null the element of the parameter inside a TypeInformation root.

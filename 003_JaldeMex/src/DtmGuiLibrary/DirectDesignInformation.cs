@@ -609,8 +609,8 @@ namespace JaldeMex.DtmGuiLibrary
         datatypeDescriptor = this.GetDatatypeDescriptor(vd);
         if (memberRef != null)
         {
-          // The descriptor may be a cached, shared instance, so this offset is written onto every
-          // user of the same datatype.
+          // The descriptor may be a cached, shared instance, so the offset is set on a copy.
+          datatypeDescriptor = datatypeDescriptor.Copy();
           datatypeDescriptor.MemberRefBitOffset = this.CalculateMemberRefBitOffset(memberRef);
         }
       }
@@ -705,8 +705,7 @@ namespace JaldeMex.DtmGuiLibrary
 
 
     /// <summary>
-    /// Collects the applications once, then tries each one in turn. Because a missing id throws
-    /// KeyNotFoundException at the dictionary lookup, the loop stops at the first application.
+    /// Collects the applications once, then tries each one in turn until one defines the id.
     /// </summary>
     private ErrorItem MakeDatatypeDescriptor(string datatypeID, out DatatypeDescriptor datatypeDescriptor)
     {
@@ -734,40 +733,40 @@ namespace JaldeMex.DtmGuiLibrary
       dataTypeList dtList = appli.dataTypeList;
       datatypeDescriptor = null;
       object d = null;
-      // The XML datatype map is filled on a miss. A second application with the same uniqueID
-      // makes Add throw.
+      // The XML datatype map is filled on a miss; types already in it are set again. An id that
+      // this application does not define leaves d null and gives an error.
       if (!this.datatypeDictionaryXml.ContainsKey(datatypeID))
       {
         if (dtList.array != null)
         {
           foreach (array item in dtList.array)
           {
-            this.datatypeDictionaryXml.Add(item.uniqueID, item);
+            this.datatypeDictionaryXml[item.uniqueID] = item;
           }
         }
         if (dtList.derived != null)
         {
           foreach (derived item in dtList.derived)
           {
-            this.datatypeDictionaryXml.Add(item.uniqueID, item);
+            this.datatypeDictionaryXml[item.uniqueID] = item;
           }
         }
         if (dtList.@enum != null)
         {
           foreach (@enum item in dtList.@enum)
           {
-            this.datatypeDictionaryXml.Add(item.uniqueID, item);
+            this.datatypeDictionaryXml[item.uniqueID] = item;
           }
         }
         if (dtList.@struct != null)
         {
           foreach (@struct item in dtList.@struct)
           {
-            this.datatypeDictionaryXml.Add(item.uniqueID, item);
+            this.datatypeDictionaryXml[item.uniqueID] = item;
           }
         }
       }
-      d = this.datatypeDictionaryXml[datatypeID];
+      this.datatypeDictionaryXml.TryGetValue(datatypeID, out d);
       if (d is DDXML_V39.array)
       {
         array a = (DDXML_V39.array)d;
@@ -796,9 +795,8 @@ namespace JaldeMex.DtmGuiLibrary
           }
           else
           {
-            // double.Parse uses the current culture, so a decimal separator in the value depends
-            // on the thread's culture.
-            vals[i] = double.Parse(v.value);
+            // The value is read in the device description's culture, whatever the thread's is.
+            vals[i] = double.Parse(v.value, GlobalData.DdxmlCulture);
           }
           labels[i] = this.GetLabelFromItems(v.Items, this.language);
           descriptions[i] = this.GetDescriptionFromItems(v.Items, this.language);

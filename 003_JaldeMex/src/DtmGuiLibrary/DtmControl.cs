@@ -212,7 +212,9 @@ namespace JaldeMex.DtmGuiLibrary
             controlState = ControlState.IdNotSet;
             backColorBuffer = BackColor;
             InitializeComponent();
-            toolTip = new ToolTip();
+            // The tooltip is released with the control's components.
+            components = new System.ComponentModel.Container();
+            toolTip = new ToolTip(components);
         }
 
         /// <summary>

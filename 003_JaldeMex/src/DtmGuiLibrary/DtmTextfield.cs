@@ -239,7 +239,10 @@ namespace JaldeMex.DtmGuiLibrary
             // This only checks the input and stores nothing. The icon shows whether the text is
             // valid and differs from the stored value.
             parameterData.CheckUserInput(txtValue.Text, out isChanged, out valueState);
+            // Each keystroke gets a new bitmap, so the one it replaces is released.
+            Image oldImage = picState.Image;
             picState.Image = IconManager.GetIconAccordingToValueState(valueState, parameterData, isChanged).ToBitmap();
+            oldImage.Dispose();
             UpdateToolTip();
         }
 
@@ -292,6 +295,9 @@ namespace JaldeMex.DtmGuiLibrary
         /// <param name="e"></param>
         private void mnuReset_Click(object sender, EventArgs e)
         {
+            // An unbound control has nothing to reset.
+            if (parameterData == null)
+                return;
             if (controlState == ControlState.DatatypeDoesNotFit)
             {
                 // After a rejected entry, the stored value is shown again and nothing is written.

@@ -16,8 +16,7 @@ namespace JaldeMex.DtmGuiLibrary
         }
 
         /// <summary>
-        /// Neutral cultures are passed on unchanged. The CreateSpecificCulture results are
-        /// discarded.
+        /// A neutral culture is stored as its specific culture, so "de" becomes "de-DE".
         /// </summary>
         internal static void SetContainerCulture(CultureInfo ci)
         {
@@ -25,11 +24,11 @@ namespace JaldeMex.DtmGuiLibrary
             {
                 if (ci.Name == "zh-CHS" || ci.Name == "zh-CHT")
                 {
-                    CultureInfo.CreateSpecificCulture("zh-CN");
+                    ci = CultureInfo.CreateSpecificCulture("zh-CN");
                 }
                 else
                 {
-                    CultureInfo.CreateSpecificCulture(ci.Name);
+                    ci = CultureInfo.CreateSpecificCulture(ci.Name);
                 }
             }
             containerCulture = ci;

@@ -656,14 +656,15 @@ namespace JaldeMex.DtmGuiLibrary
             if (errorItem == null)
             {
                 // only valid values or out of range errors are allowed to be applied to the device
-                // in the case that a value was wrong the changed value is removed from the list
+                // in the case that a value was wrong the changed value is removed from the list;
+                // a sub parameter is saved through its top-level parameter
                 if (isChangedForApply && (valueStateTemp == ValueState.Valid || valueStateTemp == ValueState.OutOfRange))
                 {
-                    owner.AddToChangedParameterData(this);
+                    owner.AddToChangedParameterData(GetParameterDataForApply());
                 }
                 else
                 {
-                    owner.RemoveFromChangedParameterData(this);
+                    owner.RemoveFromChangedParameterData(GetParameterDataForApply());
                 }
             }
 

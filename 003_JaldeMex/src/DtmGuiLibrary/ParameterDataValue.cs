@@ -120,6 +120,8 @@ namespace JaldeMex.DtmGuiLibrary
                         if (ppd.HighLimit.Error)
                         {
                             errorItemTemp = ppd.HighLimit.Error;
+                            parentParameterData.ToolTipInfo.StateToolTip = ToolTipState.WithErrorItem;
+                            parentParameterData.ToolTipInfo.ErrorText = errorItemTemp.Message;
                         }
                         else
                         {

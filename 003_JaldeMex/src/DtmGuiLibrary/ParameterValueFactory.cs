@@ -40,12 +40,13 @@ namespace JaldeMex.DtmGuiLibrary
     }
 
     /// <summary>
-    /// The return value is always null. An unknown simple type or an unmatched descriptor class
-    /// shows up only as a null parameterValue, so callers check that instead.
+    /// An unknown simple type returns its error. An unmatched descriptor class shows up only as a
+    /// null parameterValue.
     /// </summary>
     public static ErrorItem GetParameterValueObject(DatatypeDescriptor dtd, out ParameterDataValue parameterValue, ParameterData parameterData)
     {
       ParameterDataValue v = null;
+      ErrorItem errorItem = null;
 
       if (dtd is DatatypeDescriptorArray)
       {
@@ -58,11 +59,11 @@ namespace JaldeMex.DtmGuiLibrary
       else if (dtd is DatatypeDescriptorEnum)
       {
         // Enumerations are built as the simple type named by their datatypeID.
-        MakeSimpleDataValue(dtd.datatypeID, parameterData, out v);
+        errorItem = MakeSimpleDataValue(dtd.datatypeID, parameterData, out v);
       }
       else if (dtd is DatatypeDescriptorSimple)
       {
-        MakeSimpleDataValue(dtd.datatypeID, parameterData, out v);
+        errorItem = MakeSimpleDataValue(dtd.datatypeID, parameterData, out v);
       }
       else if (dtd is DatatypeDescriptorStruct)
       {
@@ -71,7 +72,7 @@ namespace JaldeMex.DtmGuiLibrary
 
       parameterValue = v;
 
-      return (null);
+      return errorItem;
     }
   }
 }

@@ -25,20 +25,21 @@ namespace JaldeMex.DtmGuiLibrary
             // Get instance (Object that is edited)
             IDtmControl control = context.Instance as IDtmControl;
 
-            // For an instance that is not an IDtmControl no dialog is shown and an empty string
-            // replaces the value.
+            // For an instance that is not an IDtmControl no dialog is shown and the value is kept.
             if (control != null)
             {
                 dialog.ParameterFormControl = control.ParentFormControl;
                 // The current value must be a string or null, or this cast throws.
                 dialog.ParameterId = (string)value;
                 dialog.ShowDialog();
+                dialog.Dispose();
                 // The dialog's identifier is returned whatever the dialog result, so a cancel
                 // gives back the value it was left holding.
                 return dialog.ParameterId;
             }
 
-            return string.Empty;
+            dialog.Dispose();
+            return value;
         }
 
     }

@@ -110,7 +110,9 @@ namespace JaldeMex.DtmGuiLibrary
 			this.tabGroups.Tag = ListViewGroupParameters;
 			this.tabSearch.Tag = ListViewSearchParameters;
 
-			this.imagesKindOfAccess = new ImageList ();
+			// The image list is released with the dialog's components.
+			this.components = new System.ComponentModel.Container ();
+			this.imagesKindOfAccess = new ImageList (this.components);
 			this.imagesKindOfAccess.ColorDepth = ColorDepth.Depth32Bit;
             this.imagesKindOfAccess.TransparentColor = Color.Fuchsia;
 			// These keys must equal the KindOfAccess strings of top-level groups, because

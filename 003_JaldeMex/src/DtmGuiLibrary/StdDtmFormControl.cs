@@ -187,8 +187,9 @@ namespace JaldeMex.DtmGuiLibrary
 											this.ActiveXID, "ShowArea"));
 									}
 								}
-								catch (Exception)
+								catch (Exception presenterException)
 								{
+									ErrorManager.OutputError("GetActiveXPresenter failed: " + presenterException.Message);
 								}
 							}
 						}
@@ -505,7 +506,7 @@ namespace JaldeMex.DtmGuiLibrary
 					this.statusLabelDTMConnection.SetImageAndText(this.imageConnected, Localized.Online);
 					this.statusLabelDataSource.SetImageAndText(this.imageValuesFromDevice, Localized.DataSetDevice);
 					this.toolStripStatusLabel3.ToolTipText = Localized.DataSetDevice;
-					this.toolStripStatusLabel3.Image = this.imageValuesFromDataset;
+					this.toolStripStatusLabel3.Image = this.imageValuesFromDevice;
 					break;
 				default:
 					this.statusLabelDTMConnection.SetImageAndText(this.imageNoConnection, Localized.Offline);

@@ -49,10 +49,10 @@ namespace JaldeMex.DtmGuiLibrary
                 result = isByte;
             }
 
-            if (!result)
+            if (!result && !isByte)
             {
-                // A byte array is accepted for any bit size, even when the format is already
-                // locked to single byte.
+                // A byte array is accepted for any bit size, unless the format is already locked
+                // to single byte.
                 result = rawValue is byte[];
             }
 
@@ -177,9 +177,8 @@ namespace JaldeMex.DtmGuiLibrary
             {
                 if (isByte)
                 {
-                    // In single-byte mode the limit is 255 whatever the bit size is; the bit size
-                    // is used only in the error text.
-                    if (number < 256)
+                    // In single-byte mode the number must fit into the bit size (at most 8).
+                    if (number < (1UL << bitSize))
                     {
                         byte byValue = (byte)number;
                         isChangedForApply = IsDifferent(byValue, parameterValueBuffer);

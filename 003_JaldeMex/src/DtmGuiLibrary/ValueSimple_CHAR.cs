@@ -101,9 +101,12 @@ namespace JaldeMex.DtmGuiLibrary
             // longer is rejected with an error.
             if (calcValue.Length == 1)
             {
-                // Convert.ToSByte throws OverflowException for a character code above 127, so only
-                // the ASCII range can be entered.
-                rawValue = Convert.ToSByte(calcValue[0]);
+                // Only the ASCII range fits into the sbyte; a character code above 127 is
+                // rejected with an error.
+                if (calcValue[0] <= sbyte.MaxValue)
+                    rawValue = Convert.ToSByte(calcValue[0]);
+                else
+                    err = new ErrorItem(string.Format(Localized.ThePassedStringDoesNotFitIntoTheDatype2P, calcValue, "CHAR"));
             }
             else if (calcValue.Length == 0)
             {

@@ -181,9 +181,7 @@ namespace JaldeMex.DtmGuiLibrary
 
         public override ErrorItem SetValueBool(bool boolValue)
         {
-            // The result of SetValueString is not passed on, and this method always returns null.
-            this.SetValueString(ParameterDataValue.MakeStringValue(boolValue));
-            return null;
+            return this.SetValueString(ParameterDataValue.MakeStringValue(boolValue));
         }
 
         public override ErrorItem CheckUserInputBool(bool boolValue, out bool isChangedForApply, out ValueState valueStateTemp)

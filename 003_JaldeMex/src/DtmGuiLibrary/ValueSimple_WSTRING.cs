@@ -147,9 +147,7 @@ namespace JaldeMex.DtmGuiLibrary
 
         public override ErrorItem SetValueBool(bool boolValue)
         {
-            // Any error from SetValueString is discarded, and this method always returns null.
-            SetValueString(MakeStringValue(boolValue));
-            return null;
+            return SetValueString(MakeStringValue(boolValue));
         }
 
         public override ErrorItem CheckUserInputBool(bool boolValue, out bool isChangedForApply, out ValueState valueStateTemp)

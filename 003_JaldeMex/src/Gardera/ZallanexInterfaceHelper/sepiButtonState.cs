@@ -65,7 +65,7 @@ namespace JaldeMex.Gardera.ZallanexInterfaceHelper {
 		}
         public List<sepiButton> GetSepiButtons()
         {
-            return new List<sepiButton>(sepiButtonArray);
+            return sepiButtonArray == null ? new List<sepiButton>() : new List<sepiButton>(sepiButtonArray);
         }
 
 	}

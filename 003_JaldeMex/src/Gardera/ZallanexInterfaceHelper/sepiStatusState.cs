@@ -73,11 +73,11 @@ namespace JaldeMex.Gardera.ZallanexInterfaceHelper
 
         /// <summary>
         /// Returns a copy, so callers cannot change the internal array; before the first Add the
-        /// array is null.
+        /// list is empty.
         /// </summary>
         public List<sepiStatus> GetSepiStatus()
         {
-            return new List<sepiStatus>(sepiStatusArray);
+            return sepiStatusArray == null ? new List<sepiStatus>() : new List<sepiStatus>(sepiStatusArray);
         }
     }
 }
