@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Diagnostics;
-using System.Text;
 using System.Windows.Forms;
 using System;
 using System.IO;
@@ -9,7 +8,6 @@ using System.Runtime.InteropServices.ComTypes;
 using System.Runtime.InteropServices;
 using EnvDTE80;
 using EnvDTE;
-using JaldeMex.DtmGuiLibrary;
 
 namespace JaldeMex.DtmGuiLibrary
 {
@@ -76,7 +74,7 @@ namespace JaldeMex.DtmGuiLibrary
                     // which will be a reference in all other DTM instance projects
                     for (int i = 1; i <= solution.Projects.Count; i++)
                     {
-                        EnvDTE.Project project = (EnvDTE.Project)solution.Projects.Item(i);
+                        EnvDTE.Project project = solution.Projects.Item(i);
 
                         if (project.Name.Equals("DesignInformation"))
                         {
@@ -148,7 +146,7 @@ namespace JaldeMex.DtmGuiLibrary
                     // is missing, and it is created at most once per pass.
                     makeDtmGuiLibraryDesignToolbar = false;
 
-                    for (short i = 0; i < assemblies.Length; i++)
+                    for (int i = 0; i < assemblies.Length; i++)
                     {
                         string name = assemblies[i];
                         AssemblyName newName = new AssemblyName(name);
@@ -207,9 +205,9 @@ namespace JaldeMex.DtmGuiLibrary
         }
 
 
-        private void DtmGuiLibraryDesignToolbar(Assembly assem, object o)
+        private void DtmGuiLibraryDesignToolbar(Assembly assem, object toolbox)
         {
-            EnvDTE.ToolBox tb = (EnvDTE.ToolBox)o;
+            EnvDTE.ToolBox tb = (EnvDTE.ToolBox)toolbox;
             string toolBoxName = "DTM GUI Library Design";
 
             EnvDTE.ToolBoxTabs tabs = tb.ToolBoxTabs;
@@ -240,15 +238,6 @@ namespace JaldeMex.DtmGuiLibrary
                 // gets createdi f that tab doesn't exist. Otherwise the control would be a redundant
                 // addition to our tabs.
                 tab.ToolBoxItems.Add("DtmControl", assem.Location, EnvDTE.vsToolBoxItemFormat.vsToolBoxItemFormatDotNETComponent);
-
-                StringBuilder stuff2 = new StringBuilder();
-
-                List<string> pre = new List<string>();
-                for (int j = 1; j <= tab.ToolBoxItems.Count; j++)
-                {
-                    EnvDTE.ToolBoxItem t = tab.ToolBoxItems.Item(j);
-                    stuff2.AppendLine(t.Name);
-                }
 
                 // Make a list of all types that must be removed from the tabs
                 List<string> addedControls = new List<string>();
@@ -282,7 +271,7 @@ namespace JaldeMex.DtmGuiLibrary
 
                 addedControls.Sort();
 
-                List<string> cas = new List<string>();
+                List<string> found = new List<string>();
 
                 for (int j = 1; j <= tab.ToolBoxItems.Count; j++)
                 {
@@ -290,15 +279,15 @@ namespace JaldeMex.DtmGuiLibrary
 
                     if (addedControls.Contains(t.Name))
                     {
-                        cas.Add(t.Name);
+                        found.Add(t.Name);
                     }
                 }
 
-                cas.Sort();
+                found.Sort();
 
                 // Check the new toolbox to see if any of the new controls have been added already
 
-                foreach (string control in cas)
+                foreach (string control in found)
                 {
                     for (int j = 1; j <= tab.ToolBoxItems.Count; j++)
                     {
@@ -318,9 +307,9 @@ namespace JaldeMex.DtmGuiLibrary
         /// The main tab is always kept and filled, unlike the design tab, which is only built when
         /// missing.
         /// </summary>
-        private void DtmGuiLibraryToolbar(Assembly assem, object o)
+        private void DtmGuiLibraryToolbar(Assembly assem, object toolbox)
         {
-            EnvDTE.ToolBox tb = (EnvDTE.ToolBox)o;
+            EnvDTE.ToolBox tb = (EnvDTE.ToolBox)toolbox;
             string toolBoxName = "DTM GUI Library";
 
             EnvDTE.ToolBoxTabs tabs = tb.ToolBoxTabs;
