@@ -41,9 +41,9 @@ namespace ModbusCommDTM
         private ModbusCommDTM.PageConfigurationTCP pageConfigurationTCP;
         private TabPage tabPage1;
         private PageProcessChannelValidation pageProcessChannelValidation1;
-        private string helpfilePath;
+        private string installPath;
 
-        private int lastHelpFileState = 0;
+        private int lastHelpTabIndex = 0;
         private int isPrivateDialogEnabled;
 
         #endregion // Members
@@ -86,11 +86,11 @@ namespace ModbusCommDTM
             try
             {
                 // Read parameter P_InstallPath_ID in database
-                helpfilePath = String.Empty;
+                installPath = String.Empty;
                 err = DataManager.GetParameterData("P_InstallPath_ID", out parameterData);
                 if (err == null)
                 {
-                    helpfilePath = parameterData.GetControlString();
+                    installPath = parameterData.GetControlString();
                 }
 
                 // Index 0 is the configuration tab, which is the tab selected when the control
@@ -471,16 +471,16 @@ namespace ModbusCommDTM
         }
 
         //********************************************************************************
-        private void InitHelpFile(int state)
+        private void InitHelpFile(int tabIndex)
         {
             // The help file path is the install directory read in Init, followed by a localized
             // file name. It is empty when the install path parameter could not be read.
-            string completePath = helpfilePath + LocalizedLiterals.HelpFile;
+            string completePath = installPath + LocalizedLiterals.HelpFile;
 
             // The index is kept so a language switch reloads the same topic in the new language's
             // help file.
-            lastHelpFileState = state;
-            switch (state)
+            lastHelpTabIndex = tabIndex;
+            switch (tabIndex)
             {
                 case 0:
                     SetHelpFile(completePath, HelpNavigator.Topic, "MBTCPDTM_D-SG-0028378.htm");
@@ -505,7 +505,7 @@ namespace ModbusCommDTM
             bool success = base.UpdateLanguage();
             // Re-applied after the base update because the help file name is localized and would
             // otherwise point to the old language.
-            InitHelpFile(lastHelpFileState);
+            InitHelpFile(lastHelpTabIndex);
             return success;
         }
 
