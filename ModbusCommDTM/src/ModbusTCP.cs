@@ -166,23 +166,23 @@ namespace ModbusCommDTM
                     // Message ids 1066, 1067 and 1068 carry a child DTM id string and map to
                     // change, add and remove on the address table.
                     case 1066:
-                        String iddtm = (String)vData;
-                        pageAddressTable1.ChangeEntry(iddtm);
+                        String changedChildId = (String)vData;
+                        pageAddressTable1.ChangeEntry(changedChildId);
                         // The channel validation page is kept in step only while its tab is shown.
                         if (bChannelTabActive == true)
-                            pageProcessChannelValidation1.ChangeEntry(iddtm);
+                            pageProcessChannelValidation1.ChangeEntry(changedChildId);
                         break;
                     case 1067:
-                        String iddtm2 = (String)vData;
-                        pageAddressTable1.AddEntry(iddtm2);
+                        String addedChildId = (String)vData;
+                        pageAddressTable1.AddEntry(addedChildId);
                         if (bChannelTabActive == true)
-                            pageProcessChannelValidation1.AddEntry(iddtm2);
+                            pageProcessChannelValidation1.AddEntry(addedChildId);
                         break;
                     case 1068:
-                        String iddtm3 = (String)vData;
-                        pageAddressTable1.RemoveEntry(iddtm3);
+                        String removedChildId = (String)vData;
+                        pageAddressTable1.RemoveEntry(removedChildId);
                         if (bChannelTabActive == true)
-                            pageProcessChannelValidation1.RemoveEntry(iddtm3);
+                            pageProcessChannelValidation1.RemoveEntry(removedChildId);
                         break;
                     // Message id 1069 carries a child id and only updates the runtime page's
                     // connection counter.
@@ -232,17 +232,17 @@ namespace ModbusCommDTM
             {
 
                 //Apply modifications brought in the adresstable to the MBTCP channel
-                Hashtable localTable = pageAddressTable1.GetChangedEntries();
+                Hashtable changedAddresses = pageAddressTable1.GetChangedEntries();
                 // Address changes reach the channel only after the base apply succeeded, so a
                 // failed apply leaves the channel untouched.
-                if (localTable.Count > 0)
+                if (changedAddresses.Count > 0)
                 {
-                    IDictionaryEnumerator enumerator = localTable.GetEnumerator();
+                    IDictionaryEnumerator enumerator = changedAddresses.GetEnumerator();
                     while (enumerator.MoveNext())
                     {
-                        string iddtm = enumerator.Key.ToString();
+                        string childDtmId = enumerator.Key.ToString();
                         string addr = enumerator.Value.ToString();
-                        channel.SetChildDeviceAddress(iddtm, addr);
+                        channel.SetChildDeviceAddress(childDtmId, addr);
                     }
 
                     // Clearing the change list after pushing it stops the same addresses from
@@ -730,16 +730,16 @@ namespace ModbusCommDTM
                 switch (messageId)
                 {
                     case 1066:
-                        String iddtm = (String)vData;
-                        pageAddressTable1.ChangeEntry(iddtm);
+                        String changedChildId = (String)vData;
+                        pageAddressTable1.ChangeEntry(changedChildId);
                         break;
                     case 1067:
-                        String iddtm2 = (String)vData;
-                        pageAddressTable1.AddEntry(iddtm2);
+                        String addedChildId = (String)vData;
+                        pageAddressTable1.AddEntry(addedChildId);
                         break;
                     case 1068:
-                        String iddtm3 = (String)vData;
-                        pageAddressTable1.RemoveEntry(iddtm3);
+                        String removedChildId = (String)vData;
+                        pageAddressTable1.RemoveEntry(removedChildId);
                         break;
                     default:
                         break;
@@ -774,17 +774,17 @@ namespace ModbusCommDTM
             if (base.ApplyChanges())
             {
                 //Apply modifications brought in the adresstable to the MBTCP channel
-                Hashtable localTable = pageAddressTable1.GetChangedEntries();
+                Hashtable changedAddresses = pageAddressTable1.GetChangedEntries();
                 // Addresses are written to the channel only after the base apply succeeded; the
                 // change list is cleared afterwards so they are not sent twice.
-                if (localTable.Count > 0)
+                if (changedAddresses.Count > 0)
                 {
-                    IDictionaryEnumerator enumerator = localTable.GetEnumerator();
+                    IDictionaryEnumerator enumerator = changedAddresses.GetEnumerator();
                     while (enumerator.MoveNext())
                     {
-                        string iddtm = enumerator.Key.ToString();
+                        string childDtmId = enumerator.Key.ToString();
                         string addr = enumerator.Value.ToString();
-                        channel.SetChildDeviceAddress(iddtm, addr);
+                        channel.SetChildDeviceAddress(childDtmId, addr);
                     }
 
                     pageAddressTable1.ResetChanges();
