@@ -97,7 +97,6 @@ namespace ModbusCommDTM
                 // opens.
                 InitHelpFile(0);
 
-                Hashtable localTable = new Hashtable();
                 // These entries are registered before any page receives the guid, so a page that
                 // reads them during its Init finds them present.
                 GlobalDataManager.Data.Add(guid + "DTM", dtm);
@@ -127,7 +126,7 @@ namespace ModbusCommDTM
                 this.labelDeviceNameAndType.Text = LocalizedLiterals.Modbus_TCP_CommunicationDTM;
                 //Remove TabPage = ScanRange if flag equals "False"
 
-                string valueFlag = string.Empty;
+                string valueFlag;
 
                 err = DataManager.GetParameterData("P_FlagScanTab_ID", out parameterData);
 
@@ -354,9 +353,6 @@ namespace ModbusCommDTM
             // direction fires per press.
             if (bCtrl == true && bA == true && bL == true && bAdvLogActive == false)
             {
-                bool fVal = true;
-
-
                 if (isPrivateDialogEnabled == 1)
                     MessageBox.Show(LocalizedLiterals.Advanced_logging_has_been_activated);
                 else
@@ -367,7 +363,7 @@ namespace ModbusCommDTM
                 DataManager.GetParameterData("P_FlagDebugMode_ID", out parameterData);
                 // The flag is set to True
                 if (parameterData != null)
-                    paraHandler.SetParameterValue(parameterData.ParameterHandle, fVal);
+                    paraHandler.SetParameterValue(parameterData.ParameterHandle, true);
 
                 // All key flags are cleared right after a toggle. Otherwise the deactivate branch
                 // below would see the same flags on this same event and switch logging straight
@@ -382,7 +378,6 @@ namespace ModbusCommDTM
 
             if (bCtrl == true && bA == true && bL == true && bAdvLogActive == true)
             {
-                bool fFalse = false;
                 if (isPrivateDialogEnabled == 1)
                     MessageBox.Show(LocalizedLiterals.Advanced_logging_has_been_deactivated);
                 else
@@ -393,7 +388,7 @@ namespace ModbusCommDTM
                 DataManager.GetParameterData("P_FlagDebugMode_ID", out p);
                 // The flag is set to False
                 if (p != null)
-                    paraHandler.SetParameterValue(p.ParameterHandle, fFalse);
+                    paraHandler.SetParameterValue(p.ParameterHandle, false);
 
                 bAdvLogActive = false;
 
@@ -700,7 +695,6 @@ namespace ModbusCommDTM
             RetrieveDTMPointer();            
             try
             {
-                Hashtable localTable = new Hashtable();
                 GlobalDataManager.Data.Add(guid + "DTM", dtm);
                 GlobalDataManager.Data.Add(guid + "CommChannel", channel);
                 GlobalDataManager.Data.Add(guid + "DataManager", DataManager);
