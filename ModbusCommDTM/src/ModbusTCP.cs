@@ -168,19 +168,19 @@ namespace ModbusCommDTM
                         String changedChildId = (String)vData;
                         pageAddressTable1.ChangeEntry(changedChildId);
                         // The channel validation page is kept in step only while its tab is shown.
-                        if (bChannelTabActive == true)
+                        if (bChannelTabActive)
                             pageProcessChannelValidation1.ChangeEntry(changedChildId);
                         break;
                     case 1067:
                         String addedChildId = (String)vData;
                         pageAddressTable1.AddEntry(addedChildId);
-                        if (bChannelTabActive == true)
+                        if (bChannelTabActive)
                             pageProcessChannelValidation1.AddEntry(addedChildId);
                         break;
                     case 1068:
                         String removedChildId = (String)vData;
                         pageAddressTable1.RemoveEntry(removedChildId);
-                        if (bChannelTabActive == true)
+                        if (bChannelTabActive)
                             pageProcessChannelValidation1.RemoveEntry(removedChildId);
                         break;
                     // Message id 1069 carries a child id and only updates the runtime page's
@@ -337,7 +337,7 @@ namespace ModbusCommDTM
         private void tabControl_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
 
-            if (e.Control == true)
+            if (e.Control)
                 bCtrl = true;
 
             if (e.KeyCode == Keys.A)
@@ -351,7 +351,7 @@ namespace ModbusCommDTM
 
             // Ctrl+A+L toggles advanced logging; each branch tests the current state so only one
             // direction fires per press.
-            if (bCtrl == true && bA == true && bL == true && bAdvLogActive == false)
+            if (bCtrl && bA && bL && !bAdvLogActive)
             {
                 if (isPrivateDialogEnabled == 1)
                     MessageBox.Show(LocalizedLiterals.Advanced_logging_has_been_activated);
@@ -376,7 +376,7 @@ namespace ModbusCommDTM
                 bP = false;
             }
 
-            if (bCtrl == true && bA == true && bL == true && bAdvLogActive == true)
+            if (bCtrl && bA && bL && bAdvLogActive)
             {
                 if (isPrivateDialogEnabled == 1)
                     MessageBox.Show(LocalizedLiterals.Advanced_logging_has_been_deactivated);
@@ -400,7 +400,7 @@ namespace ModbusCommDTM
 
             // Ctrl+A+P toggles the debug channel validation tab, which is added at the end of the
             // tab list.
-            if (bCtrl == true && bA == true && bP == true && bChannelTabActive == false)
+            if (bCtrl && bA && bP && !bChannelTabActive)
             { 
                 if (isPrivateDialogEnabled == 1)
                     MessageBox.Show("ChannelTab has been activated");
@@ -420,7 +420,7 @@ namespace ModbusCommDTM
                 bP = false;
             }
         
-            if (bCtrl == true && bA == true && bP == true && bChannelTabActive == true)
+            if (bCtrl && bA && bP && bChannelTabActive)
             {
                 if (isPrivateDialogEnabled == 1)
                     MessageBox.Show("ChannelTab has been deactivated");
@@ -444,7 +444,7 @@ namespace ModbusCommDTM
         {
             // Releasing a key clears only its own flag, so the other held keys still count toward
             // the next combination.
-            if (e.Control == true)
+            if (e.Control)
                 bCtrl = false;
 
             if (e.KeyCode == Keys.A)
