@@ -18,7 +18,7 @@ namespace JaldeMex.Gardera.ZallanexInterfaceHelper {
 		/// Rebuilds the array instead of growing it in place, so ListToArray keeps the serialized
 		/// Button array in step. The change event fires only after the parent link is set.
 		/// </summary>
-		public void Add(sepiButton status) {
+		public void Add(sepiButton button) {
 			List<sepiButton> li;
 			if(sepiButtonArray == null) {
 				li = new List<sepiButton>();
@@ -27,9 +27,9 @@ namespace JaldeMex.Gardera.ZallanexInterfaceHelper {
 				li = new List<sepiButton>(sepiButtonArray);
 			}
 
-			li.Add(status);
+			li.Add(button);
 			ListToArray(li);
-			status.LinkParent(this);
+			button.LinkParent(this);
 
 			SendEvent();
 		}
@@ -38,11 +38,11 @@ namespace JaldeMex.Gardera.ZallanexInterfaceHelper {
 		/// Returns false and sends no event when the button is not in the list or no button was
 		/// ever added.
 		/// </summary>
-		public bool Delete(sepiButton status) {
+		public bool Delete(sepiButton button) {
 			bool Ret = false;
 			if(sepiButtonArray != null) {
 				List<sepiButton> li = new List<sepiButton>(sepiButtonArray);
-				Ret = li.Remove(status);
+				Ret = li.Remove(button);
 				if(Ret) {
 					ListToArray(li);
 					SendEvent();
