@@ -22,8 +22,8 @@ namespace JaldeMex.Gardera.ZallanexInterfaceHelper
             w.Formatting = Formatting.Indented;
             w.Indentation = 4;
 
-            XmlSerializer sezi = new XmlSerializer(o.GetType());
-            sezi.Serialize(w, o);
+            XmlSerializer serializer = new XmlSerializer(o.GetType());
+            serializer.Serialize(w, o);
             UTF8Encoding enc = new UTF8Encoding();
             byte[] byteArray = ms.ToArray();
             xmlString = enc.GetString(byteArray);

@@ -57,11 +57,11 @@ namespace JaldeMex.Gardera.ZallanexInterfaceHelper {
 		/// </summary>
 		private void ListToArray(List<sepiButton> list) {
 			sepiButtonArray = list.ToArray();
-			Gardera.ZallanexPrivateInterface.ButtonState.Button[] b = new Gardera.ZallanexPrivateInterface.ButtonState.Button[sepiButtonArray.Length];
+			Gardera.ZallanexPrivateInterface.ButtonState.Button[] xButtonArray = new Gardera.ZallanexPrivateInterface.ButtonState.Button[sepiButtonArray.Length];
 			for(int I = 0;I < sepiButtonArray.Length;I++) {
-				b[I] = sepiButtonArray[I].xButton;
+				xButtonArray[I] = sepiButtonArray[I].xButton;
 			}
-			xButtonState.Button = b;
+			xButtonState.Button = xButtonArray;
 		}
         public List<sepiButton> GetSepiButtons()
         {

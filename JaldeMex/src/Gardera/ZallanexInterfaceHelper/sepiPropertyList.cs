@@ -87,12 +87,12 @@ namespace JaldeMex.Gardera.ZallanexInterfaceHelper
         void ListToArray(List<sepiProperty> list)
         {
             sepiPropertyArray = list.ToArray();
-            ZallanexPrivateInterface.PropertyList.Property[] x=new ZallanexPrivateInterface.PropertyList.Property[sepiPropertyArray.Length];
+            ZallanexPrivateInterface.PropertyList.Property[] xPropertyArray=new ZallanexPrivateInterface.PropertyList.Property[sepiPropertyArray.Length];
             for (int i = 0; i < sepiPropertyArray.Length; i++)
             {
-                x[i] = sepiPropertyArray[i].xProperty;
+                xPropertyArray[i] = sepiPropertyArray[i].xProperty;
             }
-            xPropertyList.Property = x;
+            xPropertyList.Property = xPropertyArray;
         }
     }
 }
