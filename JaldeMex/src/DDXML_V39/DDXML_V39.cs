@@ -30,7 +30,7 @@ namespace DDXML_V39 {
         }
 
         private Dictionary<string, object> datatypeDictionaryBasic; // Temporary dictionary containing all datatype that matters. Basically the one into dataTypeList.
-        private ApplicationProcess datatypeDictionaryBody; // The body datatypeDictionaryBasic was made from.
+        private ApplicationProcess datatypeDictionaryProcess; // The ApplicationProcess datatypeDictionaryBasic was made from.
 
         // Simple constructor to read only one ddxml file.
         /// <summary>
@@ -377,22 +377,22 @@ namespace DDXML_V39 {
 
             // Only the first ApplicationProcess and the first variableRef and instanceIDRef are
             // used.
-            ApplicationProcess body = pex.body.ApplicationProcess[0];
+            ApplicationProcess appli = pex.body.ApplicationProcess[0];
 
-            // The dictionary belongs to that body: it is made again when pex is of another body.
-            if (datatypeDictionaryBody != body)
+            // The dictionary belongs to that ApplicationProcess: it is made again when pex is of another body.
+            if (datatypeDictionaryProcess != appli)
             {
-                MakeDatatypeDictionaryBasic(body); // Make datatype dictionary.
-                datatypeDictionaryBody = body;
+                MakeDatatypeDictionaryBasic(appli); // Make datatype dictionary.
+                datatypeDictionaryProcess = appli;
             }
 
             string functionIDRef = pex.param.variableRef[0].instanceIDRef[0].uniqueIDRef; // Search the function ID.
-            foreach (var functionIns in body.functionInstanceList.functionInstance)
+            foreach (var functionIns in appli.functionInstanceList.functionInstance)
             {
                 if (functionIns.uniqueID.Equals(functionIDRef))// Found function ID
                 {
                     string functionType = functionIns.typeIDRef;
-                    foreach (var functiontyp in body.functionTypeList)
+                    foreach (var functiontyp in appli.functionTypeList)
                     {
                         if (functiontyp.uniqueID.Equals(functionType)) // Found functiontype
                         { // Get datatype from relevant variable list
