@@ -554,7 +554,7 @@ namespace DDXML_V39 {
         /// </returns>
         public ErrorItem GetParameterDatatypeVartype(parameterEx pex)
         {
-            ErrorItem datatypeFromVar = null;
+            ErrorItem unknownTypeError = null;
 
             // Runs only when pex.xmlDatatype is null, so the first call fixes xmlDatatype.
             // GetSimpleDataTypeVarType resets varType before resolving.
@@ -648,7 +648,7 @@ namespace DDXML_V39 {
                             bitLength = 0;
                             break;
                         default:
-                            datatypeFromVar = new ErrorItem("Unknown simple datatype: " + varType);
+                            unknownTypeError = new ErrorItem("Unknown simple datatype: " + varType);
                             break;
                     }
 
@@ -665,7 +665,7 @@ namespace DDXML_V39 {
                 }
             }
 
-            return datatypeFromVar;
+            return unknownTypeError;
         }
     }
 
