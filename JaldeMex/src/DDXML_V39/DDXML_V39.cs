@@ -414,8 +414,7 @@ namespace DDXML_V39 {
         private string VarDeclarationDatatypeSelect(parameterEx pex, functionType type, out varDeclaration vardec,
             out VarDeclarationTree memberRefVars)
         {
-            string varType = null;
-            memberRefVars = null;
+            string varType;
 
             variableRef varref = pex.param.variableRef[0];
             string varID = varref.variableIDRef.uniqueIDRef;
@@ -507,7 +506,6 @@ namespace DDXML_V39 {
             out varDeclaration vardec, out VarDeclarationTree memberRefVars)
         {
             string varType = null;
-            memberRefVars = null;
 
             vardec = GetVarDeclarationFromVarlist(var, vars, out memberRefVars);
             if (vardec != null)
