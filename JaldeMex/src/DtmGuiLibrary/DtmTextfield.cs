@@ -476,11 +476,11 @@ namespace JaldeMex.DtmGuiLibrary
             {
                 if (this.readOnlyParameter == ParameterReadOnly.Auto)
                 {
-                    string sb;
-                    parameterData.DataManager.GetAccess(parameterData, out sb);
+                    string access;
+                    parameterData.DataManager.GetAccess(parameterData, out access);
                     // The access string comes from the data manager. Unknown strings fall to the
                     // default branch.
-                    switch (sb)
+                    switch (access)
                     {
                         case "noAccess":
                         case "readWrite":

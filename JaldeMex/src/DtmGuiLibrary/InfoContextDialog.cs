@@ -586,11 +586,11 @@ namespace JaldeMex.DtmGuiLibrary
             {
                 int dst = 0;
                 int dstEnd = 0;
-                bool skipLinefeed = false;
+                bool pastFirstLine = false;
                 byte[] dstBytes = new byte[numBytes];
                 for (int src = 1; src < numBytes - 1; ++src)
                 {
-                    if (skipLinefeed)
+                    if (pastFirstLine)
                     {
                         if ((bytes[src] == 13) && (bytes[src + 1] == 10))
                         {
@@ -602,7 +602,7 @@ namespace JaldeMex.DtmGuiLibrary
                     {
                         if ((bytes[src - 1] == 13) && (bytes[src] == 10))
                         {
-                            skipLinefeed = true;
+                            pastFirstLine = true;
                         }
                     }
                 }

@@ -324,8 +324,8 @@ namespace JaldeMex.DtmGuiLibrary
 		/// </summary>
 		private void GetParameterGroup(string groupId, string parentGroupId)
 		{
-			string[] parentGroupList;
-			((IParametergroupInfo)this.parameterFormControl.DesignInformation).GetParametergroupList (groupId, out parentGroupList);
+			string[] childGroupList;
+			((IParametergroupInfo)this.parameterFormControl.DesignInformation).GetParametergroupList (groupId, out childGroupList);
 			string id = groupId;
 			string label, description, kindOfAccess;
 			string[] parameterList;
@@ -345,7 +345,7 @@ namespace JaldeMex.DtmGuiLibrary
 				parameterGroupInfo.GetLabel (id, out label);
 				parameterGroupInfo.GetDescription (id, out description);
 				parameterGroupInfo.GetParameterList (id, out parameterList);
-				parameterGroupInfo.GetParametergroupList (id, out parentGroupList);
+				parameterGroupInfo.GetParametergroupList (id, out childGroupList);
 				// Only direct children of the root read their kind of access; deeper groups get
 				// NA. This matches FillGroupElement, which shows access images on top-level nodes
 				// only.
@@ -358,16 +358,16 @@ namespace JaldeMex.DtmGuiLibrary
 					parameterGroupInfo.GetKindOfAccess (id, out kindOfAccess);
 				}
 			}
-			ParameterGroup parameterGroup = new ParameterGroup (id, label, description, kindOfAccess, parentGroupId, parentGroupList, parameterList);
+			ParameterGroup parameterGroup = new ParameterGroup (id, label, description, kindOfAccess, parentGroupId, childGroupList, parameterList);
 			// Each group id may occur only once in the whole hierarchy, and none may equal ROOT,
 			// or Add throws. The hierarchy must also be free of cycles, or the recursion never
 			// ends.
 			this.parameterGroups.Add (id, parameterGroup);
-			if (parentGroupList != null)
+			if (childGroupList != null)
 			{
-				for (int index = 0; index < parentGroupList.Length; index++)
+				for (int index = 0; index < childGroupList.Length; index++)
 				{
-					this.GetParameterGroup (parentGroupList[index], id);
+					this.GetParameterGroup (childGroupList[index], id);
 				}
 			}
 		}

@@ -22,7 +22,7 @@ namespace JaldeMex.DtmGuiLibrary
 		private List<SubscribeInfoReq> ownSubscribtions = new List<SubscribeInfoReq>();
 
 		private int oldStatusStrip1Width;
-		private int oldToolStripProgressBar1Width;
+		private int oldToolStripStatusLabel4Width;
 
 		private string _helpFile;
 		private HelpNavigator _helpNavigator;
@@ -225,7 +225,7 @@ namespace JaldeMex.DtmGuiLibrary
 			// SizeChanged handler relies on them. If the strip is 600 and label4 is 100, the gap
 			// is 500.
 			this.oldStatusStrip1Width = this.statusStrip1.Width;
-			this.oldToolStripProgressBar1Width = this.toolStripStatusLabel4.Width;
+			this.oldToolStripStatusLabel4Width = this.toolStripStatusLabel4.Width;
 
 			this.toolStripProgressBar1.Visible = false;
 
@@ -528,7 +528,7 @@ namespace JaldeMex.DtmGuiLibrary
 			// The progress bar takes whatever the strip gains over its start width. With a gap of
 			// 500, a strip resized to 800 gives a bar 800 - 500 + 25 = 325 wide. The height stays
 			// fixed at 19.
-			int diff = this.oldStatusStrip1Width - this.oldToolStripProgressBar1Width;
+			int diff = this.oldStatusStrip1Width - this.oldToolStripStatusLabel4Width;
 			this.toolStripProgressBar1.Size = new Size(this.statusStrip1.Width - diff + 25, 19);
 		}
 
