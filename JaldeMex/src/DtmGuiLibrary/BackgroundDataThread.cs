@@ -24,7 +24,7 @@ namespace JaldeMex.DtmGuiLibrary
         private DtmFormControl main = null;
         private WorkerFunction fun = WorkerFunction.None;
         private List<ParameterData> parameters = null;
-        private Thread t = null;
+        private Thread thread = null;
         /// <summary>
         /// Set by Stop. The worker leaves its loop at the start of its next pass, after finishing
         /// the current function.
@@ -54,21 +54,21 @@ namespace JaldeMex.DtmGuiLibrary
         /// <summary>
         /// Constructor
         /// </summary>
-        /// <param name="m"></param>
-        public BackgroundDataThread(DtmFormControl m)
+        /// <param name="main"></param>
+        public BackgroundDataThread(DtmFormControl main)
         {
-            this.main = m;
+            this.main = main;
         }
 
         /// <summary>
         /// Start the upload and compare function.
         /// </summary>
-        /// <param name="ph">List of parameters on which the function is perfomed on.</param>
-        public void StartUploadAndCompare(List<ParameterData> ph)
+        /// <param name="parameters">List of parameters on which the function is perfomed on.</param>
+        public void StartUploadAndCompare(List<ParameterData> parameters)
         {
             // The list is set before the function flag, since the worker reads parameters as soon
             // as it sees a non-None function.
-            this.parameters = ph;
+            this.parameters = parameters;
             // A stop request left from before (e.g. an error response while idle) does not stop
             // the new function.
             stopFunction = false;
@@ -78,10 +78,10 @@ namespace JaldeMex.DtmGuiLibrary
         /// <summary>
         /// Start the download function.
         /// </summary>
-        /// <param name="ph">List of parameters on which the function is perfomed on.</param>
-        public void StartDownload(List<ParameterData> ph)
+        /// <param name="parameters">List of parameters on which the function is perfomed on.</param>
+        public void StartDownload(List<ParameterData> parameters)
         {
-            this.parameters = ph;
+            this.parameters = parameters;
             stopFunction = false;
             fun = WorkerFunction.Download;
         }
@@ -288,13 +288,13 @@ namespace JaldeMex.DtmGuiLibrary
         {
             // A second call while running does nothing. After Stop, a new thread is created, and
             // the next Stop waits for it.
-            if (t == null || stopThread)
+            if (thread == null || stopThread)
             {
                 stopThread = false;
                 stopped = false;
-                t = new Thread(new ThreadStart(WorkerThread));
-                t.IsBackground = true;
-                t.Start();
+                thread = new Thread(new ThreadStart(WorkerThread));
+                thread.IsBackground = true;
+                thread.Start();
             }
         }
 
@@ -308,7 +308,7 @@ namespace JaldeMex.DtmGuiLibrary
             int exitCount = 0;
             stopFunction = true;
             stopThread = true;
-            while (t != null && !stopped)
+            while (thread != null && !stopped)
             {
                 Thread.Sleep(50);
                 // Messages are pumped while waiting so the UI thread stays responsive.
@@ -316,7 +316,7 @@ namespace JaldeMex.DtmGuiLibrary
                 ++exitCount;
                 if (exitCount > 20)
                 {
-                    t.Abort();
+                    thread.Abort();
                     break;
                 }
             }

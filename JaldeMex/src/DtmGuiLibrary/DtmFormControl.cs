@@ -230,14 +230,14 @@ namespace JaldeMex.DtmGuiLibrary
         {
           // The first exported type implementing IDesigntime wins. Load or create failures are
           // only reported, so designInformation can stay null.
-          Assembly dtmider = Assembly.LoadFrom(designtimeDllPath);
-          Type[] types = dtmider.GetTypes();
+          Assembly designtimeAssembly = Assembly.LoadFrom(designtimeDllPath);
+          Type[] types = designtimeAssembly.GetTypes();
           foreach (Type type in types)
           {
             Type inter = type.GetInterface("IDesigntime");
             if (inter != null)
             {
-              object instance = dtmider.CreateInstance(type.FullName);
+              object instance = designtimeAssembly.CreateInstance(type.FullName);
               designInformation = instance as IDesigntime;
               break;
             }

@@ -706,10 +706,10 @@ namespace JaldeMex.DtmGuiLibrary
         /// <summary>
         /// Both values are stored as given, with no checks, so a null idString is accepted.
         /// </summary>
-        public HandleWithID(Int32 h, string i)
+        public HandleWithID(Int32 handle, string idString)
         {
-            this.handle = h;
-            this.idString = i;
+            this.handle = handle;
+            this.idString = idString;
         }
 
     }

@@ -6,10 +6,10 @@ namespace JaldeMex.DtmGuiLibrary
     {
         private bool online;
         private DtmFormControl main;
-        public SetOnlineThread(DtmFormControl m, bool o)
+        public SetOnlineThread(DtmFormControl main, bool online)
         {
-            main = m;
-            online = o;
+            this.main = main;
+            this.online = online;
             // Each call starts a new thread that is not kept, so SetOnlineBackground always runs
             // off the caller's thread.
             Thread t = new Thread(new ThreadStart(WorkerThread));

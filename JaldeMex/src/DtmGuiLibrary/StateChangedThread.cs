@@ -10,7 +10,7 @@ namespace JaldeMex.DtmGuiLibrary
         /// <summary>
         /// Set on the first Start and never cleared, so an instance saves at most once.
         /// </summary>
-        System.Threading.Thread t;
+        System.Threading.Thread thread;
 
 
         public StateChangedThread(DtmFormControl main, DtmState dtmState)
@@ -34,12 +34,12 @@ namespace JaldeMex.DtmGuiLibrary
         /// </summary>
         public void Start()
         {
-            if (t == null)
+            if (thread == null)
             {
                 // The save runs on a new thread, so DtmStateChangedSave must not touch controls
                 // without marshalling to the UI thread.
-                t = new System.Threading.Thread(OneShotThread);
-                t.Start();
+                thread = new System.Threading.Thread(OneShotThread);
+                thread.Start();
             }
         }
     }

@@ -620,8 +620,8 @@ namespace JaldeMex.DtmGuiLibrary
 						this.ShowBottomPanel(action);
 
 						string status = xe["Status"].Attributes["value"].Value;
-						bool status1 = bool.Parse(status);
-						this.ShowStatusPanel(status1);
+						bool showStatus = bool.Parse(status);
+						this.ShowStatusPanel(showStatus);
 					}
 					catch (Exception exception)
 					{

@@ -221,14 +221,14 @@ namespace JaldeMex.DtmGuiLibrary
         private DtmFormControl main;
 
         /// <summary>
-        /// h and v are parallel arrays: v[i] is the device value for handle h[i]. A handle whose
+        /// values[i] is the device value for handles[i]. A handle whose
         /// data cannot be read gets no row, so row positions need not match handle indexes.
         /// </summary>
-        public void PutCompareData(DataManagement dm, int[] h, object[] v)
+        public void PutCompareData(DataManagement dm, int[] handles, object[] values)
         {
             dataManager = dm;
-            handles = h;
-            values = v;
+            this.handles = handles;
+            this.values = values;
             main = dm.DtmFormControlObject;
             listView1.Items.Clear();
 
