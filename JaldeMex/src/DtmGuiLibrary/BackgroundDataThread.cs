@@ -108,7 +108,7 @@ namespace JaldeMex.DtmGuiLibrary
                         main.CommunicationActivityChanged(true);
                         main.ProgressChanged(true, 0, 0, parameters.Count);
                         List<int> compareHandles = new List<int>();
-                        List<object> compareValues = new List<object>(); ;
+                        List<object> compareValues = new List<object>();
                         ErrorItem peiBatch = null;
                         for (int i = 0; i < parameters.Count; i++)
                         {

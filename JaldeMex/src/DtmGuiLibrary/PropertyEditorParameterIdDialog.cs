@@ -171,7 +171,7 @@ namespace JaldeMex.DtmGuiLibrary
 		private void TreeViewGroups_AfterSelect(object sender, TreeViewEventArgs e)
 		{
 			string id = this.TreeViewGroups.SelectedNode.Name;
-			if (this.parameterGroups.ContainsKey (id) == true)
+			if (this.parameterGroups.ContainsKey (id))
 			{
 				ParameterGroup parameterGroup = this.parameterGroups[id];
 				this.FillGroupDetails (parameterGroup);
@@ -185,7 +185,7 @@ namespace JaldeMex.DtmGuiLibrary
 		private void ListBoxGroupIds_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			string id = this.ListBoxGroupIds.SelectedItem.ToString ();
-			if (this.parameterGroups.ContainsKey(id) == true)
+			if (this.parameterGroups.ContainsKey(id))
 			{
 				ParameterGroup parameterGroup = this.parameterGroups[id];
 				this.FillGroupParameters (parameterGroup);
@@ -460,7 +460,7 @@ namespace JaldeMex.DtmGuiLibrary
 				{
 					// Ids that are not among the selectable parameters are skipped, such as those
 					// whose lookups failed.
-					if (this.selectableParameters.ContainsKey (parameterId) == true)
+					if (this.selectableParameters.ContainsKey (parameterId))
 					{
 						SelectableParameter selectableParameter = this.selectableParameters[parameterId];
 						ListViewItem listViewItem = new ListViewItem ();
@@ -534,8 +534,8 @@ namespace JaldeMex.DtmGuiLibrary
 				// With AND, each item must match at least one field. For example, "flow max"
 				// counts 2 when "flow" is in the label and "max" is in the description, and 2 == 2
 				// lists the parameter. With OR, one match is enough.
-				if ((this.radSearchAnd.Checked == true && numberOfFoundItems == numberOfSearchItems)
-					|| (this.radSearchOr.Checked == true && numberOfFoundItems > 0))
+				if ((this.radSearchAnd.Checked && numberOfFoundItems == numberOfSearchItems)
+					|| (this.radSearchOr.Checked && numberOfFoundItems > 0))
 				{
 					ListViewItem listViewItem = new ListViewItem ();
 					listViewItem.Text = keyValuePair.Value.Label;
