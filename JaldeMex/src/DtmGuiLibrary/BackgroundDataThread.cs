@@ -235,8 +235,7 @@ namespace JaldeMex.DtmGuiLibrary
                                     }
                                 }
                                 IBaseRaw baseRaw = pdata.GetRawInterface();
-                                object rc = baseRaw.GetRawValue();
-                                pei = main.RuntimeInterface.BlockingWriteDeviceParameter(pdata.ParameterHandle, rc);
+                                pei = main.RuntimeInterface.BlockingWriteDeviceParameter(pdata.ParameterHandle, baseRaw.GetRawValue());
                                 // The result is stored per parameter, so a successful write clears
                                 // an earlier error.
                                 pdata.LastError = pei;

@@ -220,7 +220,7 @@ namespace JaldeMex.DtmGuiLibrary
 
     private void LoadDesigntimeInterface()
     {
-      string designtimeDllPath = null;
+      string designtimeDllPath;
       IProxyInterface netIdeProxy = new VS2005Proxy();
       designtimeDllPath = netIdeProxy.GetDesigntimeDllPath();
       if (designtimeDllPath != null)

@@ -18,7 +18,7 @@ namespace JaldeMex.DtmGuiLibrary
         /// </summary>
         public Icon GetIconAccordingToValueState(ValueState valueState, ParameterData parameterData, bool isChangedForApply)
         {
-            Icon result = null;
+            Icon result;
             if (parameterData == null)
             {
                 result = Resources.Value_state_None;

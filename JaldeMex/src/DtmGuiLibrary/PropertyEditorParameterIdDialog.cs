@@ -285,7 +285,7 @@ namespace JaldeMex.DtmGuiLibrary
 				IDesigntime designTime = this.parameterFormControl.DesignInformation;
 				foreach (int parameterHandle in parameterHandleList)
 				{
-					string datatype = string.Empty;
+					string datatype;
 					string paramterId;
 					string label;
 					string description;

@@ -332,9 +332,8 @@ namespace JaldeMex.DtmGuiLibrary
                         if (pd.GetAccess() == "noAccess")
                             continue;
 
-                        IBaseRaw bir = pd.GetRawInterface();
                         ei = main.RuntimeInterface.BlockingWriteDeviceParameter(
-                            pd.ParameterHandle, bir.GetRawValue());
+                            pd.ParameterHandle, pd.GetRawInterface().GetRawValue());
                         // A write error is reported and the loop goes on with the next parameter.
                         if (ei != null)
                         {
