@@ -372,19 +372,19 @@ namespace JaldeMex.DtmGuiLibrary
     {
       ErrorItem errorItem = null;
       // ParameterHandles in list may differ from parameterHandleList
-      List<int> myRawValueList = new List<int>();
+      List<int> knownHandles = new List<int>();
       // Handles never loaded through GetParameterData are dropped. If none remain, the interface
       // is not called and null is returned.
       foreach (int handle in parameterRawHandles)
       {
         if (parameterHandleList.ContainsKey(handle))
         {
-          myRawValueList.Add(handle);
+          knownHandles.Add(handle);
         }
       }
-      if (myRawValueList.Count > 0)
+      if (knownHandles.Count > 0)
       {
-        errorItem = UpdateParameterRawValuesFromHandles(errorItem, myRawValueList);
+        errorItem = UpdateParameterRawValuesFromHandles(errorItem, knownHandles);
       }
       return errorItem;
     }
@@ -450,21 +450,21 @@ namespace JaldeMex.DtmGuiLibrary
     }
 
 
-    private ErrorItem UpdateParameterRawValuesFromHandles(ErrorItem errorItem, List<int> myRawValueList)
+    private ErrorItem UpdateParameterRawValuesFromHandles(ErrorItem errorItem, List<int> knownHandles)
     {
       List<int> valueChangedHandleList = new List<int>();
 
       object[] parameterValues;
-      // One batch read; parameterValues[i] belongs to myRawValueList[i].
-      errorItem = iParameterValue.GetParameterValues(myRawValueList.ToArray(), out parameterValues);
+      // One batch read; parameterValues[i] belongs to knownHandles[i].
+      errorItem = iParameterValue.GetParameterValues(knownHandles.ToArray(), out parameterValues);
       if (errorItem == null)
       {
-        for (int myRawValueListindex = 0; myRawValueListindex < myRawValueList.Count; myRawValueListindex++)
+        for (int knownHandleIndex = 0; knownHandleIndex < knownHandles.Count; knownHandleIndex++)
         {
-          int handle = myRawValueList[myRawValueListindex];
+          int handle = knownHandles[knownHandleIndex];
           ParameterData pd = parameterHandleList[handle];
           bool valueChangedByDevice;
-          errorItem = pd.SetRawValue(parameterValues[myRawValueListindex], out valueChangedByDevice);
+          errorItem = pd.SetRawValue(parameterValues[knownHandleIndex], out valueChangedByDevice);
           if (errorItem != null)
           {
             // Stops at the first failure. Earlier parameters keep their new raw values, but no
