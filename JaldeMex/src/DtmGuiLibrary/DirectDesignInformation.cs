@@ -57,7 +57,7 @@ namespace JaldeMex.DtmGuiLibrary
     {
       if (this.xo.allparam != null)
       {
-        uint numParam = (uint)this.xo.allparam.Count;
+        int numParam = this.xo.allparam.Count;
         if (this.IdLookup == null)
         {
           // Handles are 1 to N in allparam order. For three parameters the list is {1, 2, 3}, and
@@ -65,8 +65,7 @@ namespace JaldeMex.DtmGuiLibrary
           this.IdLookup = new int[numParam];
           for (int i = 0; i < numParam; i++)
           {
-            uint handle = (uint)(i + 1);
-            this.IdLookup[i] = (int)handle;
+            this.IdLookup[i] = i + 1;
           }
         }
       }

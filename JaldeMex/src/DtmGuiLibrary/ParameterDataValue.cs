@@ -312,7 +312,7 @@ namespace JaldeMex.DtmGuiLibrary
         /// </summary>
         protected virtual ErrorItem ConvertStringToValue(string calcValue, out object rawValue)
         {
-            rawValue = calcValue; ;
+            rawValue = calcValue;
 
             return null;
         }
@@ -449,9 +449,9 @@ namespace JaldeMex.DtmGuiLibrary
             ParameterDataProperties ppd = parentParameterData.ParameterDataProperties;
             // The properties are double values converted to decimal. That conversion throws
             // OverflowException when a value is outside the decimal range or is NaN.
-            decimal multiply = (decimal)(double)ppd.Multiplier;
-            decimal offset = (decimal)(double)ppd.Offset;
-            decimal UnitScaling = (decimal)(double)ppd.UnitScaling;
+            decimal multiply = (decimal)ppd.Multiplier;
+            decimal offset = (decimal)ppd.Offset;
+            decimal UnitScaling = (decimal)ppd.UnitScaling;
 
             calcValue = calcValue / UnitScaling;
             calcValue = (calcValue - offset) / multiply;
@@ -909,9 +909,9 @@ namespace JaldeMex.DtmGuiLibrary
             double factorUnitScaling = ppd.UnitScaling;
             
             value = GetValueDecimal(parameterValue);
-            value *= (decimal)(double)multiply;
-            value += (decimal)(double)offset;
-            value *= (decimal)(double)factorUnitScaling;
+            value *= (decimal)multiply;
+            value += (decimal)offset;
+            value *= (decimal)factorUnitScaling;
         }
 
         public virtual ErrorItem SetValueNumber(decimal value)
@@ -946,9 +946,9 @@ namespace JaldeMex.DtmGuiLibrary
             double factorUnitScaling = ppd.UnitScaling;
 
             value = GetValueDecimal(parameterValueBuffer);
-            value *= (decimal)(double)multiply;
-            value += (decimal)(double)offset;
-            value *= (decimal)(double)factorUnitScaling;
+            value *= (decimal)multiply;
+            value += (decimal)offset;
+            value *= (decimal)factorUnitScaling;
 
         }
 
