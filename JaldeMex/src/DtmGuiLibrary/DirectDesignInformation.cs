@@ -214,9 +214,7 @@ namespace JaldeMex.DtmGuiLibrary
 
     private string ParameterDescription(parameter param, string lang)
     {
-      string model = this.GetDescriptionFromItems(param.Items, lang);
-
-      return model;
+      return this.GetDescriptionFromItems(param.Items, lang);
     }
 
     public ErrorItem GetDescription(int parameterHandle, out string description)
@@ -271,9 +269,7 @@ namespace JaldeMex.DtmGuiLibrary
 
     private string ParameterLabel(parameter param, string lang)
     {
-      string model = this.GetLabelFromItems(param.Items, lang);
-
-      return model;
+      return this.GetLabelFromItems(param.Items, lang);
     }
 
     public ErrorItem GetLabel(int parameterHandle, out string label)
@@ -491,9 +487,7 @@ namespace JaldeMex.DtmGuiLibrary
 
     public ErrorItem GetPropertyValue(int parameterHandle, ParameterProperty propertyType, out string propertyValue)
     {
-      propertyValue = null;
-      ErrorItem ei = this.GetPropertyValue(parameterHandle, propertyType.ToString(), out propertyValue);
-      return ei;
+      return this.GetPropertyValue(parameterHandle, propertyType.ToString(), out propertyValue);
     }
 
     /// <summary>
@@ -1034,9 +1028,7 @@ namespace JaldeMex.DtmGuiLibrary
     /// </summary>
     public string GetDescription(parameter param)
     {
-      string model = this.ParameterLabel(param, this.language);
-
-      return model;
+      return this.ParameterLabel(param, this.language);
     }
 
     public string GetDescription(parameterEx paramEx)
@@ -1046,9 +1038,7 @@ namespace JaldeMex.DtmGuiLibrary
 
     public string GetLabel(parameter param)
     {
-      string model = this.ParameterLabel(param, this.language);
-
-      return model;
+      return this.ParameterLabel(param, this.language);
     }
 
     public string GetLabel(parameterEx paramEx)
