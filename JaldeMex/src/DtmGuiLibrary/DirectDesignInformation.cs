@@ -19,7 +19,7 @@ namespace JaldeMex.DtmGuiLibrary
 
     private Dictionary<string, parameterEx> parameterDictionary;
 
-    private int[] IdLookup;
+    private int[] parameterHandles;
 
     private HandleWithID[] IdsPackedWithHandles;
 
@@ -58,18 +58,18 @@ namespace JaldeMex.DtmGuiLibrary
       if (this.xo.allparam != null)
       {
         int numParam = this.xo.allparam.Count;
-        if (this.IdLookup == null)
+        if (this.parameterHandles == null)
         {
           // Handles are 1 to N in allparam order. For three parameters the list is {1, 2, 3}, and
           // 0 is never a valid handle.
-          this.IdLookup = new int[numParam];
+          this.parameterHandles = new int[numParam];
           for (int i = 0; i < numParam; i++)
           {
-            this.IdLookup[i] = i + 1;
+            this.parameterHandles[i] = i + 1;
           }
         }
       }
-      return this.IdLookup;
+      return this.parameterHandles;
     }
 
     /// <summary>
@@ -97,24 +97,24 @@ namespace JaldeMex.DtmGuiLibrary
     private ErrorItem FillLookupCache()
     {
       ErrorItem ei = null;
-      if (this.IdLookup == null)
+      if (this.parameterHandles == null)
       {
         this.GetParameterHandleList();
       }
       int maxHandle = 0;
-      foreach (int handle in IdLookup)
+      foreach (int handle in parameterHandles)
       {
         if (handle > maxHandle)
         {
           maxHandle = handle;
         }
       }
-      this.IdsPackedWithHandles = new HandleWithID[this.IdLookup.Length];
+      this.IdsPackedWithHandles = new HandleWithID[this.parameterHandles.Length];
       // Sized maxHandle + 1 so a handle can index it directly. Slot 0 stays null.
       this.ParameterHandleList = new HandleWithID[maxHandle + 1];
-      for (int i = 0; i < this.IdLookup.Length; i++)
+      for (int i = 0; i < this.parameterHandles.Length; i++)
       {
-        int handle = this.IdLookup[i];
+        int handle = this.parameterHandles[i];
         this.IdsPackedWithHandles[i] = new HandleWithID(handle, this.xo.allparam[i].param.uniqueID);
         this.ParameterHandleList[handle] = this.IdsPackedWithHandles[i];
       }
