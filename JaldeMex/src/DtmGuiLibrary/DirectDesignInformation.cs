@@ -398,9 +398,9 @@ namespace JaldeMex.DtmGuiLibrary
       this.flatParameterGroups.Add(pg.uniqueID, pg);
       if (pg.parameterGroup1 != null)
       {
-        foreach (parameterGroup group1 in pg.parameterGroup1)
+        foreach (parameterGroup childGroup in pg.parameterGroup1)
         {
-          this.flatParameterGroups.Add(group1.uniqueID, group1);
+          this.flatParameterGroups.Add(childGroup.uniqueID, childGroup);
         }
       }
     }

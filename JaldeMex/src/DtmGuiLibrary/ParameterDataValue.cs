@@ -182,7 +182,7 @@ namespace JaldeMex.DtmGuiLibrary
 
                     parameterValue = rawValue;
                     byte[] raw;
-                    byte[] raw2;
+                    byte[] rawCopy;
                     if (parameterValueBuffer == null || !avoidBufferUpdate)
                     {
                         // A byte array is copied so that later changes to the caller's array
@@ -191,9 +191,9 @@ namespace JaldeMex.DtmGuiLibrary
                         if (parameterValue is byte[])
                         {
                             raw = (byte[])parameterValue;
-                            raw2 = new byte[raw.Length];
-                            raw.CopyTo(raw2, 0);
-                            parameterValueBuffer = raw2;
+                            rawCopy = new byte[raw.Length];
+                            raw.CopyTo(rawCopy, 0);
+                            parameterValueBuffer = rawCopy;
                         }
                         else
                         {
@@ -690,14 +690,14 @@ namespace JaldeMex.DtmGuiLibrary
             {
                 if ((dataType=="LREAL") || (dataType=="REAL"))
                 {
-                    string s1 = numValue.ToString();
-                    string s2 = textValue;
+                    string printedValue = numValue.ToString();
+                    string trimmedText = textValue;
                     // "0" is excluded because trimming zeros from it would leave an empty string.
                     if (textValue != "0" && textValue.IndexOfAny(new char[] { ',', '.' }) >= 0)
                     {
-                        s2 = textValue.TrimEnd('0').TrimEnd(',', '.');
+                        trimmedText = textValue.TrimEnd('0').TrimEnd(',', '.');
                     }
-                    if (s1 == s2)
+                    if (printedValue == trimmedText)
                     {
                         errorItemTemp = SetParameterValueNumber(numValue, out isChangedForApply, out valueStateTemp, checkOnly);                    
                     }
