@@ -327,8 +327,8 @@ namespace JaldeMex.DtmGuiLibrary
                         {
                             // Bit numbering is LSB-first inside each byte: offset 11 means byte 1,
                             // bit 3.
-                            int byIx = bitoffset / 8;
-                            int bitIx = bitoffset - (byIx * 8);
+                            int byIx = bitoffset / ParameterDataValue.BITS_Per_BYTE;
+                            int bitIx = bitoffset - (byIx * ParameterDataValue.BITS_Per_BYTE);
                             bool boolValue = GetFromRawImage(parent.ValueImage, byIx, bitIx);
                             rawValue = boolValue;
                         }
@@ -345,8 +345,8 @@ namespace JaldeMex.DtmGuiLibrary
                             {
                                 // get the effetctive position in the byte and the array
                                 int position = bitoffset + i;
-                                int byIx = position / 8;
-                                int bitIx = position - (byIx * 8);
+                                int byIx = position / ParameterDataValue.BITS_Per_BYTE;
+                                int bitIx = position - (byIx * ParameterDataValue.BITS_Per_BYTE);
 
                                 // take the bit and assign it to the value
                                 bool boolValue = GetFromRawImage(parent.ValueImage, byIx, bitIx);
@@ -406,8 +406,8 @@ namespace JaldeMex.DtmGuiLibrary
                         {
                             // This uses the same LSB-first numbering as GetSubParameterValue, so a
                             // value written here reads back unchanged.
-                            int byIx = bitoffset / 8;
-                            int bitIx = bitoffset - (byIx * 8);
+                            int byIx = bitoffset / ParameterDataValue.BITS_Per_BYTE;
+                            int bitIx = bitoffset - (byIx * ParameterDataValue.BITS_Per_BYTE);
 
                             // get the boolValue to write into the parent value image
                             byte boolValue = Convert.ToByte((bool)rawValue);
@@ -438,8 +438,8 @@ namespace JaldeMex.DtmGuiLibrary
                             for (int i = 0; i < this.subDtd.BitSize; i++)
                             {
                                 int position = bitoffset + i;
-                                int byIx = position / 8;
-                                int bitIx = position - (byIx * 8);
+                                int byIx = position / ParameterDataValue.BITS_Per_BYTE;
+                                int bitIx = position - (byIx * ParameterDataValue.BITS_Per_BYTE);
                                 if (((byteValue >> (this.subDtd.BitSize - 1 - i)) & 1) != 0)
                                 {
                                     parent.ValueImage[byIx] |= (byte)(1 << bitIx);
