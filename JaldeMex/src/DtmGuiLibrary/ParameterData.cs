@@ -781,7 +781,7 @@ namespace JaldeMex.DtmGuiLibrary
         /// <returns></returns>
         public string GetDescription()
         {
-            string description = null;
+            string description;
             DataManager.GetDescription(this, out description);
 
             if (description == null)
@@ -798,7 +798,7 @@ namespace JaldeMex.DtmGuiLibrary
         /// <returns></returns>
         public string GetUnit()
         {
-            string unit = null;
+            string unit;
             DataManager.GetUnit(this, out unit);
 
             if (unit == null)
@@ -815,7 +815,7 @@ namespace JaldeMex.DtmGuiLibrary
         /// <returns></returns>
         public string GetAccess()
         {
-            string access = null;
+            string access;
             DataManager.GetAccess(this, out access);
 
             if (access == null)

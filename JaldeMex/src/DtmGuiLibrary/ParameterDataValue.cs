@@ -332,7 +332,7 @@ namespace JaldeMex.DtmGuiLibrary
         protected ErrorItem SetParameterValueNumber(double calcValue, out bool isChangedForApply, out ValueState valueStateTemp, bool checkOnly)
         {
             ErrorItem errorItemTemp = null;
-            object rawValue = 0;
+            object rawValue;
 
             //Calculation of value according to Multiplier, Offset, UnitScaling
             isChangedForApply = false;
@@ -395,7 +395,7 @@ namespace JaldeMex.DtmGuiLibrary
         protected ErrorItem SetParameterValueWord(long calcValue, out bool isChangedForApply, out ValueState valueStateTemp, bool checkOnly)
         {
             ErrorItem errorItemTemp = null;
-            object rawValue = 0;
+            object rawValue;
 
             isChangedForApply = false;
             valueStateTemp = valueState;
@@ -440,7 +440,7 @@ namespace JaldeMex.DtmGuiLibrary
         protected ErrorItem SetParameterValueNumberLong(decimal calcValue, out bool isChangedForApply, out ValueState valueStateTemp, bool checkOnly)
         {
             ErrorItem errorItemTemp = null;
-            object rawValue =0;
+            object rawValue;
 
             //Calculation of value according to Multiplier, Offset, UnitScaling
             isChangedForApply = false;
@@ -497,7 +497,7 @@ namespace JaldeMex.DtmGuiLibrary
         protected ErrorItem SetParameterValueWordLong(decimal calcValue, out bool isChangedForApply, out ValueState valueStateTemp, bool checkOnly)
         {
             ErrorItem errorItemTemp = null;
-            object rawValue = 0;
+            object rawValue;
 
             isChangedForApply = false;
             valueStateTemp = valueState;
@@ -544,7 +544,7 @@ namespace JaldeMex.DtmGuiLibrary
         protected ErrorItem SetParameterValueString(string textValue, out bool isChangedForApply, out ValueState valueStateTemp, bool checkOnly)
         {
             ErrorItem errorItemTemp = null;
-            object rawValue = 0;
+            object rawValue;
 
             isChangedForApply = false;
             valueStateTemp = valueState;
@@ -683,7 +683,7 @@ namespace JaldeMex.DtmGuiLibrary
             isChangedForApply = false;
             valueStateTemp = valueState;
 
-            Double numValue = 0;
+            Double numValue;
             Boolean StringValueASNumber = double.TryParse(textValue, NumberStyles.Float, Thread.CurrentThread.CurrentCulture, out numValue);
 
             if (StringValueASNumber)
@@ -730,7 +730,7 @@ namespace JaldeMex.DtmGuiLibrary
             isChangedForApply = false;
             valueStateTemp = valueState;
 
-            decimal numValue = 0;
+            decimal numValue;
             Boolean StringValueASNumber = decimal.TryParse(textValue, NumberStyles.Float, Thread.CurrentThread.CurrentCulture, out numValue);
 
             if (StringValueASNumber)
@@ -755,7 +755,7 @@ namespace JaldeMex.DtmGuiLibrary
         {
             ErrorItem errorItemTemp = null;
             isChangedForApply = false;
-            long numValue = 0;
+            long numValue;
             valueStateTemp = valueState;
 
             // This parse uses the default integer style with the current culture, so a decimal
@@ -784,7 +784,7 @@ namespace JaldeMex.DtmGuiLibrary
         {
             ErrorItem errorItemTemp = null;
             isChangedForApply = false;
-            decimal numValue = 0;
+            decimal numValue;
             valueStateTemp = valueState;
 
             Boolean StringValueASNumber = decimal.TryParse(textValue, out numValue);
