@@ -126,9 +126,9 @@ namespace JaldeMex.DtmGuiLibrary
                 // Rounding to 5 decimals absorbs small floating-point noise from a formula.
                 // 2.0000000001 rounds to 2.0 and is accepted as 2. 2.4 and 2.00001 differ from
                 // their integer and are rejected.
-                double bordStep1 = Math.Round(calcValue, 5);
+                double roundedValue = Math.Round(calcValue, 5);
                 /* check for precision lost */
-                if (bordStep1 == num)
+                if (roundedValue == num)
                 {
                     rawValue = num;
                 }

@@ -100,8 +100,8 @@ namespace JaldeMex.DtmGuiLibrary
                 // Convert.ToInt64 rounds to the nearest integer. The input is accepted only if it
                 // equals that integer after rounding to 5 decimals: 12.000001 gives 12, while 12.4
                 // is rejected as a loss of precision.
-                decimal temp = System.Math.Round(calcValue, 5);
-                if (temp == (decimal)result)
+                decimal roundedValue = System.Math.Round(calcValue, 5);
+                if (roundedValue == (decimal)result)
                 {
                     rawValue = result;
                 }

@@ -94,9 +94,9 @@ namespace JaldeMex.DtmGuiLibrary
 
                 // Rounding to 5 decimals tolerates tiny parse noise. For example 3.000000001 is
                 // accepted as 3, but 3.2 is rejected as a precision loss.
-                double d1 = Math.Round(calcValue, 5);
+                double roundedValue = Math.Round(calcValue, 5);
 
-                if (d1 == value)
+                if (roundedValue == value)
                 {
                     rawValue = value;
                 }

@@ -124,9 +124,9 @@ namespace JaldeMex.DtmGuiLibrary
                 // Rounding to 5 decimals absorbs floating-point noise. 7.0000000001 is accepted as
                 // 7. 4294967295.3 passes the range check but differs from 4294967295 and is
                 // rejected.
-                double bordStep1 = Math.Round(calcValue, 5);
+                double roundedValue = Math.Round(calcValue, 5);
                 /* check for precision lost */
-                if (bordStep1 == num)
+                if (roundedValue == num)
                 {
                     rawValue = num;
                 }

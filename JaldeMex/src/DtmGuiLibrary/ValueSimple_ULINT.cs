@@ -100,8 +100,8 @@ namespace JaldeMex.DtmGuiLibrary
                 // Convert.ToUInt64 rounds to the nearest integer. The input is accepted only if it
                 // equals that integer after rounding to 5 decimals: 7.0000004 gives 7, while 7.5
                 // is rejected as a loss of precision.
-                decimal temp = System.Math.Round(calcValue, 5);
-                if (temp == (decimal)result)
+                decimal roundedValue = System.Math.Round(calcValue, 5);
+                if (roundedValue == (decimal)result)
                 {
                     rawValue = result;
                 }

@@ -116,9 +116,9 @@ namespace JaldeMex.DtmGuiLibrary
                 // Rounding to 5 decimals allows tiny floating-point noise: 3.000001 rounds to
                 // 3.00000 and is accepted as 3, while 3.4 stays 3.4, differs from 3 and is
                 // reported as a precision loss.
-                double desimalValue = Math.Round(calcValue, 5);
+                double roundedValue = Math.Round(calcValue, 5);
 
-                if (desimalValue == byShortValue)
+                if (roundedValue == byShortValue)
                 {
                     rawValue = byShortValue;
                 }
