@@ -164,10 +164,10 @@ namespace JaldeMex.DtmGuiLibrary
             {
                 // Inside the range the conversion is exact, so this comparison always holds and
                 // the precision error below cannot be reached from a long input.
-                UInt32 unShortValue = Convert.ToUInt32(calcValue);
-                if (unShortValue == calcValue)
+                UInt32 dwordValue = Convert.ToUInt32(calcValue);
+                if (dwordValue == calcValue)
                 {
-                    rawValue = unShortValue;
+                    rawValue = dwordValue;
                 }
                 else
                 {

@@ -74,13 +74,13 @@ namespace JaldeMex.DtmGuiLibrary
                 {
                     // Convert.ToInt16 rounds to the nearest even integer, so 2.5 becomes 2, which
                     // then fails the comparison below.
-                    Int16 intTrunc = Convert.ToInt16(calcValue);
+                    Int16 intValue = Convert.ToInt16(calcValue);
                     // Rounding to five decimals tolerates tiny scaling errors: 12.000001 is
                     // accepted as 12, while 12.4 is rejected as a loss of precision.
                     double calcValue_rounded = Math.Round(calcValue, 5);
-                    if (calcValue_rounded == intTrunc)
+                    if (calcValue_rounded == intValue)
                     {
-                        rawValue = intTrunc;
+                        rawValue = intValue;
                     }
                     else
                     {

@@ -123,10 +123,10 @@ namespace JaldeMex.DtmGuiLibrary
                 {
                     // Convert.ToUInt64 rounds fractions, so the equality test rejects 5.5 as a
                     // loss of precision instead of storing 6.
-                    ulong ulongTrunc = Convert.ToUInt64(calcValue);
-                    if ((decimal)ulongTrunc == calcValue)
+                    ulong ulongValue = Convert.ToUInt64(calcValue);
+                    if ((decimal)ulongValue == calcValue)
                     {
-                        rawValue = ulongTrunc;
+                        rawValue = ulongValue;
                     }
                     else
                     {
