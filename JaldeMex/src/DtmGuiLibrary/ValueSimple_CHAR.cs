@@ -137,10 +137,10 @@ namespace JaldeMex.DtmGuiLibrary
         /// </summary>
         public override ErrorItem SetValueBool(bool boolValue)
         {
-            bool m;
-            ValueState vsm;
+            bool isChanged;
+            ValueState valueStateTemp;
             //Benutze den gleichen Grenzwerte-Test wie bei SetControlString
-            return SetControlString(MakeStringValue(boolValue), out m, out vsm, false);
+            return SetControlString(MakeStringValue(boolValue), out isChanged, out valueStateTemp, false);
         }
 
         public override ErrorItem CheckUserInputBool(bool boolValue, out bool isChangedForApply, out ValueState valueStateTemp)
