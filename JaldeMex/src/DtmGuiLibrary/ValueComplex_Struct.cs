@@ -72,13 +72,13 @@ namespace JaldeMex.DtmGuiLibrary
                 {
                     Byte v1Bit = v1Array[v1Array.Length-1];
                     Byte v2Bit = v2Array[v2Array.Length-1];
-                    // stg is the number of padding bits in the last byte, for example 2 bytes for
+                    // The number of padding bits in the last byte, for example 2 bytes for
                     // 12 bits gives 16 - 12 = 4.
-                    int stg = v1Array.Length*8 - this.parentParameterData.Dtd.BitSize;
+                    int paddingBits = v1Array.Length*8 - this.parentParameterData.Dtd.BitSize;
 
-                    // Only the low 8 - stg bits of the last byte are compared, lowest bit first,
+                    // Only the low 8 - paddingBits bits of the last byte are compared, lowest bit first,
                     // so differences in the padding bits are ignored.
-                    for( int i=0; i< 8-stg; i++ )
+                    for( int i=0; i< 8-paddingBits; i++ )
                     {
                         int v1I = v1Bit & 0x01;
                         int v2I = v2Bit & 0x01;
