@@ -124,7 +124,7 @@ namespace JaldeMex.DtmGuiLibrary
             ErrorItem error = null;
             isChangedForApply = false;
 
-            bool valueTemp = (bool)boolValue;
+            bool valueTemp = boolValue;
             valueStateTemp = this.valueState;
 
             // Test if buffer is different

@@ -133,12 +133,12 @@ namespace JaldeMex.DtmGuiLibrary
 
         public override ErrorItem SetValueBool(bool boolValue)
         {
-            return SetValueNumber((decimal)ParameterDataValue.MakeDecimalValue(boolValue));
+            return SetValueNumber(ParameterDataValue.MakeDecimalValue(boolValue));
         }
 
         public override ErrorItem CheckUserInputBool(bool boolValue, out bool isChangedForApply, out ValueState valueStateTemp)
         {
-            return CheckUserInputNumber((decimal)ParameterDataValue.MakeDecimalValue(boolValue), out isChangedForApply, out valueStateTemp);
+            return CheckUserInputNumber(ParameterDataValue.MakeDecimalValue(boolValue), out isChangedForApply, out valueStateTemp);
         }        
         #endregion
     }
