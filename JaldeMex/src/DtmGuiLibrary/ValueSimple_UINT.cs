@@ -51,7 +51,7 @@ namespace JaldeMex.DtmGuiLibrary
             ErrorItem errorItemTemp = null;
             rawValue = null;
 
-            if (calcValue > 65535)
+            if (calcValue > ushort.MaxValue)
             {
                 errorItemTemp = new ErrorItem(String.Format(Localized.TheValueIsGreaterThanMaxDatatypeValue3P,calcValue, "UINT", ushort.MaxValue));
             }
