@@ -123,7 +123,7 @@ namespace JaldeMex.DtmGuiLibrary
         /// </summary>
         public override bool GetValueBool()
         {
-            return  (GetValueWord() == 0 ? false : true );
+            return GetValueWord() != 0;
         }
 
         /// <summary>

@@ -16,8 +16,7 @@ namespace JaldeMex.DtmGuiLibrary
         protected override bool IsDifferentTyped(object v1, object v2)
         {
             // Both values must be boxed shorts; any other boxed type makes the cast throw.
-            return (short)v1 == (short)v2 ?
-                false : true;
+            return (short)v1 != (short)v2;
         }
 
         protected override bool IsLess(object v1, object v2)
@@ -113,7 +112,7 @@ namespace JaldeMex.DtmGuiLibrary
         public override bool GetValueBool()
         {
             // Any nonzero number reads as true.
-            return (GetValueNumber() == 0) ? false : true;
+            return GetValueNumber() != 0;
         }
 
         public override ErrorItem SetValueBool(bool boolValue)

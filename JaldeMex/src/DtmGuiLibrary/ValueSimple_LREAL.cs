@@ -95,7 +95,7 @@ namespace JaldeMex.DtmGuiLibrary
         public override bool GetValueBool()
         {
             // Any non-zero value reads as true.
-            return (GetValueNumber() == 0).Equals(false);
+            return GetValueNumber() != 0;
         }
 
         public override ErrorItem SetValueBool(bool boolValue)

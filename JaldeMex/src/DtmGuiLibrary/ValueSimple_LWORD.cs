@@ -24,7 +24,7 @@ namespace JaldeMex.DtmGuiLibrary
         /// </summary>
         protected override bool IsDifferentTyped(object v1, object v2)
         {
-            bool result = (((ulong)v1) == ((ulong)v2)) ? false : true;
+            bool result = (ulong)v1 != (ulong)v2;
             return result;
         }
 
