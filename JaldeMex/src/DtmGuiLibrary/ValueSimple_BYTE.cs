@@ -50,8 +50,7 @@ namespace JaldeMex.DtmGuiLibrary
 
         public Int64 GetValueWord()
         {
-            byte value = (byte)parameterValue;
-            return value;
+            return (byte)parameterValue;
         }
 
         public ErrorItem SetValueWord(Int64 value)

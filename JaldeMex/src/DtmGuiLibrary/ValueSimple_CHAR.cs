@@ -25,8 +25,7 @@ namespace JaldeMex.DtmGuiLibrary
         protected override bool IsDifferentTyped(object v1, object v2)
         {
             // Both arguments must be boxed sbytes, otherwise the unboxing casts throw.
-            bool result = (sbyte)v1 != (sbyte)v2;
-            return result;
+            return (sbyte)v1 != (sbyte)v2;
         }
 
         public override string GetControlString()

@@ -92,8 +92,7 @@ namespace JaldeMex.DtmGuiLibrary
         {
             // Widening to long keeps every DWORD value positive, so 4294967295 comes back as
             // 4294967295 and never as -1.
-            long tempRawValue = (long)(UInt32)parameterValue;
-            return tempRawValue;
+            return (long)(UInt32)parameterValue;
         }
 
         /// <summary>

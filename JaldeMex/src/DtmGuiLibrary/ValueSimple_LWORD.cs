@@ -24,14 +24,12 @@ namespace JaldeMex.DtmGuiLibrary
         /// </summary>
         protected override bool IsDifferentTyped(object v1, object v2)
         {
-            bool result = (ulong)v1 != (ulong)v2;
-            return result;
+            return (ulong)v1 != (ulong)v2;
         }
 
         public override string GetControlString()
         {
-            ulong rawValue = (ulong)parameterValue;
-            return rawValue.ToString();
+            return ((ulong)parameterValue).ToString();
         }
 
         public override ErrorItem SetControlString(string textValue, out bool isChangedForApply, out ValueState valueStateTemp, bool checkOnly)
@@ -60,8 +58,7 @@ namespace JaldeMex.DtmGuiLibrary
         /// </summary>
         public decimal GetValueWord()
         {
-            decimal result = (ulong)parameterValue;
-            return result;
+            return (ulong)parameterValue;
         }
 
         /// <summary>

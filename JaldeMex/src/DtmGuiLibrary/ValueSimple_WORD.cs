@@ -91,8 +91,7 @@ namespace JaldeMex.DtmGuiLibrary
         /// </summary>
         public long GetValueWord()
         {
-            long value = (long)((ushort)parameterValue);
-            return value;
+            return (long)((ushort)parameterValue);
         }
 
         /// <summary>
