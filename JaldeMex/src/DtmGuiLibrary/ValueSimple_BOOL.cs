@@ -105,10 +105,7 @@ namespace JaldeMex.DtmGuiLibrary
 
         public override ErrorItem CheckUserInputBool(bool boolValue, out bool isChangedForApply, out ValueState valueStateTemp)
         {
-            ErrorItem error;
-
-            error = SetParameterValueBool ( boolValue, out isChangedForApply, out valueStateTemp, true );
-            return error;
+            return SetParameterValueBool ( boolValue, out isChangedForApply, out valueStateTemp, true );
         }
 
         #endregion

@@ -65,10 +65,7 @@ namespace JaldeMex.DtmGuiLibrary
 
         public ErrorItem CheckUserInputWord(Int64 value, out bool isChangedForApply, out ValueState valueStateTemp)
         {
-            ErrorItem error;
-
-            error = SetParameterValueWord(value, out isChangedForApply, out valueStateTemp, true);
-            return error;
+            return SetParameterValueWord(value, out isChangedForApply, out valueStateTemp, true);
         }
 
         #endregion

@@ -120,8 +120,7 @@ namespace JaldeMex.DtmGuiLibrary
         {
             // Passing true only validates: the stored value stays as it was and the state and
             // change flag are reported through the out parameters.
-            ErrorItem errorItem = SetParameterValueWord(value, out isChangedForApply, out valueStateTemp, true);
-            return errorItem;
+            return SetParameterValueWord(value, out isChangedForApply, out valueStateTemp, true);
         }
 
         /// <summary>

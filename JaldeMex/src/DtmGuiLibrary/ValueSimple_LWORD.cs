@@ -76,8 +76,7 @@ namespace JaldeMex.DtmGuiLibrary
 
         public ErrorItem CheckUserInputWord(decimal value, out bool isChangedForApply, out ValueState valueStateTemp)
         {
-            ErrorItem err = SetParameterValueWordLong(value, out isChangedForApply, out valueStateTemp, true);
-            return err;
+            return SetParameterValueWordLong(value, out isChangedForApply, out valueStateTemp, true);
         }
 
         #endregion IWordvalue64-interface

@@ -186,10 +186,8 @@ namespace JaldeMex.DtmGuiLibrary
 
         public override ErrorItem CheckUserInputBool(bool boolValue, out bool isChangedForApply, out ValueState valueStateTemp)
         {
-            ErrorItem ei = null;
             // Passing checkOnly as true only checks the input; nothing is stored.
-            ei = this.SetParameterValueString(ParameterDataValue.MakeStringValue(boolValue), out isChangedForApply, out valueStateTemp, true);
-            return ei;
+            return this.SetParameterValueString(ParameterDataValue.MakeStringValue(boolValue), out isChangedForApply, out valueStateTemp, true);
         }
         #endregion
     }

@@ -152,10 +152,7 @@ namespace JaldeMex.DtmGuiLibrary
 
         public override ErrorItem CheckUserInputBool(bool boolValue, out bool isChangedForApply, out ValueState valueStateTemp)
         {
-            ErrorItem errorItemTemp;
-
-            errorItemTemp = SetParameterValueString(MakeStringValue(boolValue), out isChangedForApply, out valueStateTemp, true);
-            return errorItemTemp;
+            return SetParameterValueString(MakeStringValue(boolValue), out isChangedForApply, out valueStateTemp, true);
 
         }
 
