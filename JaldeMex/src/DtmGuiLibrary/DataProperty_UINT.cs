@@ -14,7 +14,7 @@ namespace JaldeMex.DtmGuiLibrary
         /// Hides the base Generate; on a parse failure the property stays null and the exception
         /// message becomes the error.
         /// </summary>
-        new public static ErrorItem Generate(string propertyString, PropertyType propertyType, out DataProperty dataProperty)
+        public static ErrorItem Generate(string propertyString, PropertyType propertyType, out DataProperty dataProperty)
         {
             ErrorItem error = null;
             dataProperty = null;
