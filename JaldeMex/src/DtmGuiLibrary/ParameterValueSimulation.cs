@@ -17,11 +17,11 @@ namespace JaldeMex.DtmGuiLibrary
 
         #region construction
 
-        public ParameterValueSimulation(IParameterType pt, IParameterProperty pp, IComplexDatatype cx)
+        public ParameterValueSimulation(IParameterType parameterType, IParameterProperty parameterProperty, IComplexDatatype complexDatatype)
         {
-            iParameterType = pt;
-            iParameterProperty = pp;
-            iComplexDatatype = cx;
+            iParameterType = parameterType;
+            iParameterProperty = parameterProperty;
+            iComplexDatatype = complexDatatype;
         }
 
         #endregion
