@@ -652,16 +652,16 @@ namespace JaldeMex.DtmGuiLibrary
       {
         try
         {
-          string propertyValue2 = propertyValue.Trim().ToLower();
+          string normalizedValue = propertyValue.Trim().ToLower();
           // Only the first two characters of the trimmed, lower-cased copy are tested, so "0X1F"
           // also counts as hex.
-          if (propertyValue2[0] == '0')
-            if (propertyValue2[1] == 'x')
-              value = Convert.ToInt16(propertyValue2.Substring(2), 0x10);
+          if (normalizedValue[0] == '0')
+            if (normalizedValue[1] == 'x')
+              value = Convert.ToInt16(normalizedValue.Substring(2), 0x10);
             else
-              value = Convert.ToInt16(propertyValue2.Substring(1), 8);
+              value = Convert.ToInt16(normalizedValue.Substring(1), 8);
           else
-            value = Convert.ToInt16(propertyValue2, 10);
+            value = Convert.ToInt16(normalizedValue, 10);
         }
         catch
         {
@@ -681,14 +681,14 @@ namespace JaldeMex.DtmGuiLibrary
       {
         try
         {
-          string propertyValue2 = propertyValue.Trim().ToLower();
-          if (propertyValue2[0] == '0')
-            if (propertyValue2[1] == 'x')
-              value = Convert.ToSByte(propertyValue2.Substring(2), 0x10);
+          string normalizedValue = propertyValue.Trim().ToLower();
+          if (normalizedValue[0] == '0')
+            if (normalizedValue[1] == 'x')
+              value = Convert.ToSByte(normalizedValue.Substring(2), 0x10);
             else
-              value = Convert.ToSByte(propertyValue2.Substring(1), 8);
+              value = Convert.ToSByte(normalizedValue.Substring(1), 8);
           else
-            value = Convert.ToSByte(propertyValue2, 10);
+            value = Convert.ToSByte(normalizedValue, 10);
         }
         catch
         {
@@ -708,14 +708,14 @@ namespace JaldeMex.DtmGuiLibrary
       {
         try
         {
-          string propertyValue2 = propertyValue.Trim().ToLower();
-          if (propertyValue2[0] == '0')
-            if (propertyValue2[1] == 'x')
-              value = Convert.ToInt32(propertyValue2.Substring(2), 0x10);
+          string normalizedValue = propertyValue.Trim().ToLower();
+          if (normalizedValue[0] == '0')
+            if (normalizedValue[1] == 'x')
+              value = Convert.ToInt32(normalizedValue.Substring(2), 0x10);
             else
-              value = Convert.ToInt32(propertyValue2.Substring(1), 8);
+              value = Convert.ToInt32(normalizedValue.Substring(1), 8);
           else
-            value = Convert.ToInt32(propertyValue2, 10);
+            value = Convert.ToInt32(normalizedValue, 10);
         }
         catch
         {
@@ -735,14 +735,14 @@ namespace JaldeMex.DtmGuiLibrary
       {
         try
         {
-          string propertyValue2 = propertyValue.Trim().ToLower();
-          if (propertyValue2[0] == '0')
-            if (propertyValue2[1] == 'x')
-              value = Convert.ToInt64(propertyValue2.Substring(2), 0x10);
+          string normalizedValue = propertyValue.Trim().ToLower();
+          if (normalizedValue[0] == '0')
+            if (normalizedValue[1] == 'x')
+              value = Convert.ToInt64(normalizedValue.Substring(2), 0x10);
             else
-              value = Convert.ToInt64(propertyValue2.Substring(1), 8);
+              value = Convert.ToInt64(normalizedValue.Substring(1), 8);
           else
-            value = Convert.ToInt64(propertyValue2, 10);
+            value = Convert.ToInt64(normalizedValue, 10);
         }
         catch
         {
@@ -762,14 +762,14 @@ namespace JaldeMex.DtmGuiLibrary
       {
         try
         {
-          string propertyValue2 = propertyValue.Trim().ToLower();
-          if (propertyValue2[0] == '0')
-            if (propertyValue2[1] == 'x')
-              value = Convert.ToByte(propertyValue2.Substring(2), 0x10);
+          string normalizedValue = propertyValue.Trim().ToLower();
+          if (normalizedValue[0] == '0')
+            if (normalizedValue[1] == 'x')
+              value = Convert.ToByte(normalizedValue.Substring(2), 0x10);
             else
-              value = Convert.ToByte(propertyValue2.Substring(1), 8);
+              value = Convert.ToByte(normalizedValue.Substring(1), 8);
           else
-            value = Convert.ToByte(propertyValue2, 10);
+            value = Convert.ToByte(normalizedValue, 10);
         }
         catch
         {
@@ -789,14 +789,14 @@ namespace JaldeMex.DtmGuiLibrary
       {
         try
         {
-          string propertyValue2 = propertyValue.Trim().ToLower();
-          if (propertyValue2[0] == '0')
-            if (propertyValue2[1] == 'x')
-              value = Convert.ToUInt16(propertyValue2.Substring(2), 0x10);
+          string normalizedValue = propertyValue.Trim().ToLower();
+          if (normalizedValue[0] == '0')
+            if (normalizedValue[1] == 'x')
+              value = Convert.ToUInt16(normalizedValue.Substring(2), 0x10);
             else
-              value = Convert.ToUInt16(propertyValue2.Substring(1), 8);
+              value = Convert.ToUInt16(normalizedValue.Substring(1), 8);
           else
-            value = Convert.ToUInt16(propertyValue2, 10);
+            value = Convert.ToUInt16(normalizedValue, 10);
         }
         catch
         {
@@ -816,14 +816,14 @@ namespace JaldeMex.DtmGuiLibrary
       {
         try
         {
-          string propertyValue2 = propertyValue.Trim().ToLower();
-          if (propertyValue2[0] == '0')
-            if (propertyValue2[1] == 'x')
-              value = Convert.ToUInt32(propertyValue2.Substring(2), 0x10);
+          string normalizedValue = propertyValue.Trim().ToLower();
+          if (normalizedValue[0] == '0')
+            if (normalizedValue[1] == 'x')
+              value = Convert.ToUInt32(normalizedValue.Substring(2), 0x10);
             else
-              value = Convert.ToUInt32(propertyValue2.Substring(1), 8);
+              value = Convert.ToUInt32(normalizedValue.Substring(1), 8);
           else
-            value = Convert.ToUInt32(propertyValue2, 10);
+            value = Convert.ToUInt32(normalizedValue, 10);
         }
         catch
         {
@@ -843,14 +843,14 @@ namespace JaldeMex.DtmGuiLibrary
       {
         try
         {
-          string propertyValue2 = propertyValue.Trim().ToLower();
-          if (propertyValue2[0] == '0')
-            if (propertyValue2[1] == 'x')
-              value = Convert.ToUInt64(propertyValue2.Substring(2), 0x10);
+          string normalizedValue = propertyValue.Trim().ToLower();
+          if (normalizedValue[0] == '0')
+            if (normalizedValue[1] == 'x')
+              value = Convert.ToUInt64(normalizedValue.Substring(2), 0x10);
             else
-              value = Convert.ToUInt64(propertyValue2.Substring(1), 8);
+              value = Convert.ToUInt64(normalizedValue.Substring(1), 8);
           else
-            value = Convert.ToUInt64(propertyValue2, 10);
+            value = Convert.ToUInt64(normalizedValue, 10);
         }
         catch
         {
